@@ -1,0 +1,135 @@
+using UnityEngine;
+
+/// <summary>
+/// Hatch part that slides away when hit by daggers; the object named "trapDoor" also grants the
+/// rifle bonus.
+/// </summary>
+public class HatchBonusOpen : MonoBehaviour {
+	
+	
+	private InventoryGUI inventory;
+	private Survival change;
+	
+	
+	private GameObject survival;
+	
+	
+	
+		
+		private bool door1;
+		private bool door2;
+		private bool door3;
+		private bool door4;
+	
+		
+		
+		
+	
+	// Use this for initialization
+	void Start () {
+		survival = GameObject.Find("Camera");
+		change = survival.GetComponent<Survival>();
+		inventory = survival.GetComponent<InventoryGUI>();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+		
+		// Each flag, once set, is never cleared, so the part keeps moving diagonally every frame.
+		if(door1 == true){
+			
+			transform.Translate(-1f*Time.deltaTime,0f,1f*Time.deltaTime);
+			
+		}
+		if(door2 == true){
+			
+			transform.Translate(-1f*Time.deltaTime,0f,-1f*Time.deltaTime);
+			
+			
+		}
+		if(door3 == true){
+			
+			transform.Translate(1f*Time.deltaTime,0f,1f*Time.deltaTime);
+			
+		}
+		if(door4 == true){
+			
+			transform.Translate(1f*Time.deltaTime,0f,-1f*Time.deltaTime);
+			
+		}
+		
+	}
+	void Hit(string meros){
+		
+		
+		
+		
+		// door1 needs only "daggers", whatever the object name, so every dagger-hit part gets
+		// door1 movement.
+		if(meros == "daggers"){
+				
+			door1 = true;
+			Debug.Log("Hit");
+			
+			
+	}
+			if(meros == "daggers" && transform.gameObject.transform.name=="Cylinder015"){
+				
+			door2 = true;
+			
+			
+	}
+	if(meros == "daggers" && transform.gameObject.transform.name=="Cylinder016"){
+				
+			door3 = true;
+			
+			
+	}
+	if(meros == "daggers" && transform.gameObject.transform.name=="Cylinder017"){
+				
+			door4 = true;
+			
+			
+	}
+			
+			
+			// The bonus is given once, because the collider is turned off below and stops further
+			// hits.
+			if(meros == "daggers" && transform.gameObject.transform.name=="trapDoor"){
+			
+			inventory.displayAssaultRifle = true;
+			
+			// Ammo is added on top of the current counts, so 512 rifle and 256 handgun rounds go
+			// onto whatever is held.
+			change.bulletsAssaultRifle+=512;
+			change.bulletsHandGun+=256;
+			
+			
+			change.bonus = true;
+			change.whatBonus="Assault Rifle + Bonus Ammo";
+			
+						
+			
+			
+			
+			collider.enabled = false;
+			
+			
+		
+		
+		
+	}
+			
+			
+			
+		
+			
+			
+			
+			
+	
+		
+		
+	}
+}
