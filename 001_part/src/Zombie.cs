@@ -115,13 +115,12 @@ public class Zombie : MonoBehaviour
             thisObject.animation.CrossFade(attackAnimName);
 
             StartCoroutine(waitFunction());
-
-            BroadcastMessage("StopAttacking");
         }
     }
 
     public IEnumerator waitFunction()
     {
         yield return new WaitForSeconds(timeToAttack);
+        BroadcastMessage("StopAttacking");
     }
 }

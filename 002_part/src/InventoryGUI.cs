@@ -129,9 +129,8 @@ public class InventoryGUI : MonoBehaviour {
 		
 		
 		displayGrenade = false;
-		// No integer is both <=74 and >=78, so this branch never runs and the assault rifle flag
-		// keeps its current value.
-		if(PlayerPrefs.GetInt("runTimes")<=74 && PlayerPrefs.GetInt("runTimes")>=78){
+		// Outside runs 75 to 77 the assault rifle is locked again; in them Survival grants it.
+		if(PlayerPrefs.GetInt("runTimes")<=74 || PlayerPrefs.GetInt("runTimes")>=78){
 			displayAssaultRifle = false;
 		}
 		
@@ -153,8 +152,8 @@ public class InventoryGUI : MonoBehaviour {
 		displayGrenade = PlayerPrefsX.GetBool("displayGrenade");
 		displayAutoGun = PlayerPrefsX.GetBool("displayAutoGun");
 		
-		// Same impossible range, so the saved assault-rifle unlock is never loaded here.
-		if(PlayerPrefs.GetInt("runTimes")<=74 && PlayerPrefs.GetInt("runTimes")>=78){
+		// Outside runs 75 to 77 the saved assault-rifle unlock is restored.
+		if(PlayerPrefs.GetInt("runTimes")<=74 || PlayerPrefs.GetInt("runTimes")>=78){
 			displayAssaultRifle = PlayerPrefsX.GetBool("displayAssaultRifle");
 		}
 		}

@@ -346,10 +346,10 @@ public class Menu : MonoBehaviour {
 				
 				// xronos is a number of seconds. For xronos = 125.4: minutes 2.09 shows "02",
 				// seconds 5.4 shows "05", fraction 1254 % 10 = 4 shows "04", which gives "02'
-				// 05,04''". The {0:00} format rounds rather than truncates.
-				float minutes = xronos/60.0f;
-				float seconds = xronos%60.0f;
-				float fraction = (xronos*10)%10;
+				// 05,04''". Each part is floored, since the {0:00} format rounds.
+				float minutes = Mathf.Floor(xronos/60.0f);
+				float seconds = Mathf.Floor(xronos%60.0f);
+				float fraction = Mathf.Floor((xronos*10)%10);
 				printXronos = string.Format("{0:00}' {1:00},{2:00}''",minutes,seconds,fraction);
 				GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.1f , Screen.height * 0.64f , Screen.height * 0.2f , Screen.height * 0.2f) , "Time : " + printXronos,Menustyle7);
 						
@@ -365,13 +365,13 @@ public class Menu : MonoBehaviour {
 			
 				GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.1f , Screen.height * 0.005f, Screen.height * 0.2f , Screen.height * 0.2f), "The End Scores",Menustyle2);
 			
-				// Rows appear cumulatively: row 1 whenever the count is 0 or more, and row n+1
-				// once the count is at least n. Slots that were never loaded show 0.
-				if (PlayerPrefs.GetInt("theEndTimes") >= 0){
+				// Rows appear cumulatively: row n once the count is at least n. Slots that were
+				// never loaded show 0.
+				if (PlayerPrefs.GetInt("theEndTimes") >= 1){
 					int badminton = Mathf.RoundToInt (accuracy1);
-					float minutes1 = roloi1/60.0f;
-					float seconds1 = roloi1%60.0f;
-					float fraction1 = (roloi1*10)%10;
+					float minutes1 = Mathf.Floor(roloi1/60.0f);
+					float seconds1 = Mathf.Floor(roloi1%60.0f);
+					float fraction1 = Mathf.Floor((roloi1*10)%10);
 					endXronos1 = string.Format("{0:00}' {1:00},{2:00}''",minutes1,seconds1,fraction1);
 					
 					GUI.Box (new Rect (0                    	, Screen.height * 0.2f , Screen.height * 0.1f , Screen.height * 0.1f) , "1.",Menustyle7);
@@ -383,11 +383,11 @@ public class Menu : MonoBehaviour {
 					GUI.Box (new Rect (Screen.width * 0.82f - Screen.height * 0.05f , Screen.height * 0.2f , Screen.height * 0.1f , Screen.height * 0.1f) , "Time:" + endXronos1,Menustyle7);
 					
 				}
-				if (PlayerPrefs.GetInt("theEndTimes") >= 1){
+				if (PlayerPrefs.GetInt("theEndTimes") >= 2){
 					int badminton = Mathf.RoundToInt (accuracy2);
-					float minutes1 = roloi2/60.0f;
-					float seconds1 = roloi2%60.0f;
-					float fraction1 = (roloi2*10)%10;
+					float minutes1 = Mathf.Floor(roloi2/60.0f);
+					float seconds1 = Mathf.Floor(roloi2%60.0f);
+					float fraction1 = Mathf.Floor((roloi2*10)%10);
 					endXronos2 = string.Format("{0:00}' {1:00},{2:00}''",minutes1,seconds1,fraction1);
 					
 					GUI.Box (new Rect (0                    	, Screen.height * 0.3f , Screen.height * 0.1f , Screen.height * 0.1f) , "2.",Menustyle7);
@@ -401,11 +401,11 @@ public class Menu : MonoBehaviour {
 				
 				
 				
-				if (PlayerPrefs.GetInt("theEndTimes") >= 2){
+				if (PlayerPrefs.GetInt("theEndTimes") >= 3){
 					int badminton = Mathf.RoundToInt (accuracy3);
-					float minutes1 = roloi3/60.0f;
-					float seconds1 = roloi3%60.0f;
-					float fraction1 = (roloi3*10)%10;
+					float minutes1 = Mathf.Floor(roloi3/60.0f);
+					float seconds1 = Mathf.Floor(roloi3%60.0f);
+					float fraction1 = Mathf.Floor((roloi3*10)%10);
 					endXronos3 = string.Format("{0:00}' {1:00},{2:00}''",minutes1,seconds1,fraction1);
 					
 					GUI.Box (new Rect (0                    	, Screen.height * 0.4f , Screen.height * 0.1f , Screen.height * 0.1f) , "3.",Menustyle7);
@@ -416,11 +416,11 @@ public class Menu : MonoBehaviour {
 					
 					GUI.Box (new Rect (Screen.width * 0.82f - Screen.height * 0.05f , Screen.height * 0.4f , Screen.height * 0.1f , Screen.height * 0.1f) , "Time:" + endXronos3,Menustyle7);
 					}
-				if (PlayerPrefs.GetInt("theEndTimes") >= 3){
+				if (PlayerPrefs.GetInt("theEndTimes") >= 4){
 					int badminton = Mathf.RoundToInt (accuracy4);
-					float minutes1 = roloi4/60.0f;
-					float seconds1 = roloi4%60.0f;
-					float fraction1 = (roloi4*10)%10;
+					float minutes1 = Mathf.Floor(roloi4/60.0f);
+					float seconds1 = Mathf.Floor(roloi4%60.0f);
+					float fraction1 = Mathf.Floor((roloi4*10)%10);
 					endXronos4 = string.Format("{0:00}' {1:00},{2:00}''",minutes1,seconds1,fraction1);
 					
 					GUI.Box (new Rect (0                    	, Screen.height * 0.6f , Screen.height * 0.1f , Screen.height * 0.1f) , "4.",Menustyle7);
@@ -431,11 +431,11 @@ public class Menu : MonoBehaviour {
 					
 					GUI.Box (new Rect (Screen.width * 0.82f - Screen.height * 0.05f , Screen.height * 0.6f , Screen.height * 0.1f , Screen.height * 0.1f) , "Time:" + endXronos4,Menustyle7);
 					}
-				if (PlayerPrefs.GetInt("theEndTimes") >= 4){
+				if (PlayerPrefs.GetInt("theEndTimes") >= 5){
 					int badminton = Mathf.RoundToInt (accuracy5);
-					float minutes1 = roloi5/60.0f;
-					float seconds1 = roloi5%60.0f;
-					float fraction1 = (roloi5*10)%10;
+					float minutes1 = Mathf.Floor(roloi5/60.0f);
+					float seconds1 = Mathf.Floor(roloi5%60.0f);
+					float fraction1 = Mathf.Floor((roloi5*10)%10);
 					endXronos5 = string.Format("{0:00}' {1:00},{2:00}''",minutes1,seconds1,fraction1);
 					
 					GUI.Box (new Rect (0                    	, Screen.height * 0.7f , Screen.height * 0.1f , Screen.height * 0.1f) , "5.",Menustyle7);

@@ -235,7 +235,7 @@ public class Player : MonoBehaviour {
 			float minutes = Mathf.Floor(change.actionXronos/60F);
 			float seconds = Mathf.Floor(change.actionXronos%60F);
 			// Tenths digit of the elapsed time, e.g. 125.37 s gives 2 min 05 and 3.
-			float fraction = (change.actionXronos*10F)%10F;
+			float fraction = Mathf.Floor((change.actionXronos*10F)%10F);
 			printTime = string.Format ("{0:00}min {1:00},{2:00sec}",minutes,seconds,fraction);
 			
 			GUI.Box(new Rect((Screen.width)*0.5f-Screen.height*0.1f,Screen.height*0.62f,Screen.height*0.2f,Screen.height*0.2f), "Time = "+printTime  ,exase);

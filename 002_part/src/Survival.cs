@@ -329,9 +329,7 @@ public class Survival : MonoBehaviour
 		}
 	}
 
-	// This uses == rather than >=. If kills steps past 25 in one frame, or a saved game loads
-	// above 25 with the flag unset, this reward is skipped. The same applies at 40.
-	if (kills == 25 && bonus25 == false) { 
+	if (kills >= 25 && bonus25 == false) { 
 	inventory.displayAutoGun = true;
 	inventory.bonus = true;
 		bonus = true; whatBonus = "semiAuto";	
@@ -359,7 +357,7 @@ public class Survival : MonoBehaviour
 	}
 	
 	
-	if (kills == 40 && bonus40 == false) { 
+	if (kills >= 40 && bonus40 == false) { 
 		inventory.displayGrenade = true; bulletsGrenade += 6;
 		 bonus = true; whatBonus = "Grenades ++";	
 		bonus40 = true;
@@ -883,7 +881,7 @@ if (endeikseis == true) {
 				
     					PlayerPrefs.SetInt("BESTKILLS", 0); 	PlayerPrefs.SetFloat("BESTEUSTOXIA", 0); 	PlayerPrefs.SetInt("BESTHEADSHOTS", 0);
 						PlayerPrefs.SetInt("BESTWAVES", 0);		PlayerPrefs.SetFloat("WAVESTIME", 0); 
-						PlayerPrefs.SetInt("LOADBUTTON", 0);
+						PlayerPrefs.SetInt("LOADBUTTON", 0);	PlayerPrefs.SetString("TIMEMODE", "UNLOCKED");
 						PlayerPrefs.SetString("LOAD", "OFF");		Application.LoadLevel("Menu");}
 		}
 	}
