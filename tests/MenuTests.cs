@@ -130,6 +130,38 @@ public class MenuTests
 		Assert.Contains(Engine.Shown, d => d.Kind == "Button" && d.Text == "The End Scores");
 	}
 
+	static void Stats(int finished, float time, float endTime)
+	{
+		Play.Start("Menu");
+		PlayerPrefs.SetString("INTRO", "SEEN");
+		PlayerPrefs.SetInt("runTimes", 1);
+		PlayerPrefs.SetInt("theEndTimes", finished);
+		PlayerPrefs.SetFloat("WAVESTIME", time);
+		PlayerPrefs.SetFloat("theEndWAVESTIME", endTime);
+		Engine.Frame();
+		Play.Tap("Stats");
+	}
+
+	[Fact]
+	public void J4_Times_show_whole_minutes_seconds_and_tenths()
+	{
+		Stats(1, 150, 59.75f);
+		Play.Tap("Survival Current State");
+		Assert.True(Play.Shows("Time : 02' 30,00''"));
+		Play.Tap("Back");
+		Play.Tap("The End Scores");
+		Assert.True(Play.Shows("Time:00' 59,07''"));
+	}
+
+	[Fact]
+	public void J4_The_End_Scores_show_one_row_per_finished_mission()
+	{
+		Stats(2, 0, 0);
+		Play.Tap("The End Scores");
+		Assert.True(Play.Shows("1.") && Play.Shows("2."));
+		Assert.False(Play.Shows("3."));
+	}
+
 	[Fact]
 	public void J5_Options_mute_and_unmute_store_the_volume_and_move_the_tick()
 	{

@@ -853,11 +853,11 @@ if (endeikseis == true) {
 		    					PlayerPrefs.SetInt("LOADBUTTON", 1);
 		    						Application.LoadLevel("Menu");}
 			}
-		// OnGUI runs several times per frame, so TheEnd is started many times. timesAdd makes sure
-		// theEndTimes is incremented only once.
+		// OnGUI runs several times per frame. timesAdd makes sure TheEnd is started, and
+		// theEndTimes incremented, only once.
 		if (theEnd == true) {
+			if (!timesAdd) StartCoroutine(TheEnd());
 			timesAdd = true;
-			StartCoroutine(TheEnd());
 			cantShoot = true; map = false; endeikseis = false; dontSpawn = false; inventory.enabled = false;
 			if (!theEndSound.audio.isPlaying)
 			theEndSound.audio.Play();
@@ -891,7 +891,6 @@ if (endeikseis == true) {
 		if (timesAdd == true) {
 		theEndTimes++;
 		PlayerPrefs.SetInt("theEndTimes", theEndTimes);
-		timesAdd = false;
 		}
 	}
 	
