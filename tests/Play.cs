@@ -10,11 +10,11 @@ static class Play
 {
 	static bool registered;
 
-	public static void Start(string scene, int seed = 1)
+	public static void Start(string scene)
 	{
 		if (!registered) { Scenes.Register(); registered = true; }
 		string prefs = Path.Combine(Path.GetTempPath(), "zt-prefs-" + System.Guid.NewGuid() + ".txt");
-		Engine.Seed(seed);
+		Engine.Seed(1);
 		Engine.Boot(scene, prefs);
 	}
 

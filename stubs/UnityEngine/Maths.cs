@@ -92,7 +92,7 @@ namespace UnityEngine
 	public static class Random
 	{
 		internal static System.Random rng = new System.Random();
-		public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
+		public static float Range(float min, float max) => min + (float)(rng.Next(1 << 24) / (double)((1 << 24) - 1)) * (max - min);
 		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
 	}
 
