@@ -150,7 +150,10 @@ public static class Scenes
 		s.target = player.transform;
 		s.target2 = player2.transform;
 		foreach (var name in new[] { "musicBackground", "music", "radarAlert", "spawnSeirina", "startSeirina", "pauseSound", "theEndSound" })
-			typeof(Survival).GetField(name).SetValue(s, Sound(name, null, "sound", name == "spawnSeirina" || name == "startSeirina" || name == "theEndSound" ? 5 : 60, name != "spawnSeirina" && name != "startSeirina" && name != "theEndSound"));
+		{
+			bool once = name.EndsWith("Seirina") || name == "theEndSound";
+			typeof(Survival).GetField(name).SetValue(s, Sound(name, null, "sound", once ? 5 : 60, !once));
+		}
 
 		var explosion = Engine.Prefab(Obj("explosion"));
 		var dagger = Engine.Prefab(Obj("stiletoStuck"));

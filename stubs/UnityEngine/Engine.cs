@@ -127,6 +127,7 @@ namespace UnityEngine
 			GUILayout.Reset();
 			foreach (var b in Behaviours(true)) if (Alive(b)) Call(b, "OnGUI");
 			keysDown.Clear();
+			PlayerPrefs.Flush();
 		}
 
 		// ---- the engine's own work ----

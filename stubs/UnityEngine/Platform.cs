@@ -69,6 +69,7 @@ namespace UnityEngine
 		internal static void Open(string file)
 		{
 			path = file;
+			dirty = false;
 			values = new Dictionary<string, object>();
 			if (!File.Exists(path)) return;
 			foreach (var line in File.ReadAllLines(path))
@@ -80,10 +81,19 @@ namespace UnityEngine
 			}
 		}
 
+		static bool dirty;
+
 		static void Set(string key, object value)
 		{
 			values[key] = value;
-			if (path == null) return;
+			dirty = true;
+		}
+
+		/// <summary>Writes the changes of a frame to the file, at the end of the frame.</summary>
+		internal static void Flush()
+		{
+			if (!dirty || path == null) return;
+			dirty = false;
 			File.WriteAllLines(path, values.Select(v => v.Key + "\t" + (v.Value is int ? "I" : v.Value is float ? "F" : "S") + "\t"
 				+ Convert.ToString(v.Value, CultureInfo.InvariantCulture)));
 		}
