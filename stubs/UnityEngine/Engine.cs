@@ -89,7 +89,6 @@ namespace UnityEngine
 			foreach (var t in Tree(g)) { t.isPrefab = true; objects.Remove(t); }
 			return g;
 		}
-		public static IEnumerable<GameObject> Objects => objects.Where(g => !g.destroyed).ToList();
 
 		public static void Frame()
 		{
