@@ -13,7 +13,7 @@ static class Play
 	public static void Start(string scene)
 	{
 		if (!registered) { Scenes.Register(); registered = true; }
-		string prefs = Path.Combine(Path.GetTempPath(), "zt-prefs-" + System.Guid.NewGuid() + ".txt");
+		string prefs = Path.Combine(Path.GetTempPath(), "game-prefs-" + System.Guid.NewGuid() + ".txt");
 		Engine.Seed(1);
 		Engine.Boot(scene, prefs);
 	}
