@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -160,6 +161,37 @@ public class MenuTests
 		Play.Tap("The End Scores");
 		Assert.True(Play.Shows("1.") && Play.Shows("2."));
 		Assert.False(Play.Shows("3."));
+	}
+
+	/// <summary>Back to the menu, then Stats -> Time Mode Scores; the best time shown there, if any.</summary>
+	static string TimeModeBest()
+	{
+		Application.LoadLevel("Menu");
+		Engine.Wait(0.1f);
+		Play.Tap("Stats");
+		Play.Tap("Time Mode Scores");
+		Assert.True(Play.Shows("Time Mode Scores") && !Play.Shows("Statistics"));
+		return Engine.Shown.FirstOrDefault(d => d.Text.StartsWith("Best : "))?.Text;
+	}
+
+	[Fact]
+	public void J4_Time_Mode_Scores_show_the_best_time_once_a_run_has_stored_one()
+	{
+		Play.Menu();
+		Assert.Null(TimeModeBest());
+		Application.LoadLevel("SurvivalRoom");
+		Engine.Wait(0.1f);
+		Assert.Null(TimeModeBest());
+
+		Application.LoadLevel("SurvivalRoom");
+		Engine.Wait(0.1f);
+		foreach (var book in GameObject.FindGameObjectsWithTag("notebook")) Object.Destroy(book);
+		Engine.Wait(0.6f);
+		float best = PlayerPrefs.GetFloat("best");
+		Assert.InRange(best, 0.5f, 2f);
+		Assert.Equal("Best : " + Mathf.Round(best * 10) / 10, TimeModeBest());
+		Play.Tap("Back");
+		Assert.True(Play.Shows("Statistics") && Play.Shows("Time Mode Scores"));
 	}
 
 	[Fact]

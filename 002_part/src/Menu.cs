@@ -318,7 +318,8 @@ public class Menu : MonoBehaviour {
 						theEndScores = true;
 					}
 					if (GUI.Button (new Rect (Screen.width * 0.5f - Screen.height * 0.1f , Screen.height * 0.6f , Screen.height * 0.2f , Screen.height * 0.2f), "Time Mode Scores",Menustyle8)){
-						
+						stats = false;
+						timeModeScores = true;
 					}
 				if (GUI.Button (new Rect (Screen.width * 0.5f - Screen.height * 0.1f , Screen.height * 0.8f , Screen.height * 0.2f , Screen.height * 0.2f) , "Back",Menustyle3)){
 					stats = false;
@@ -450,6 +451,24 @@ public class Menu : MonoBehaviour {
 				if (GUI.Button (new Rect (Screen.width * 0.5f - Screen.height * 0.1f , Screen.height * 0.8f , Screen.height * 0.2f , Screen.height * 0.2f) , "Back",Menustyle3)){
 					stats = true;
 					theEndScores = false;
+				}
+			}
+			
+			if (timeModeScores){
+				stats = false;
+				// Torpilos stores "best" as float.MaxValue, or nothing (read as 0), until a run ends
+				// with no notebook left; only then is the time shown, rounded to a tenth as there.
+				float best = PlayerPrefs.GetFloat("best");
+			
+				GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.1f , Screen.height * 0.005f, Screen.height * 0.2f , Screen.height * 0.2f), "Time Mode Scores",Menustyle2);
+			
+				if (best != 0 && best != float.MaxValue){
+					GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.1f , Screen.height * 0.2f , Screen.height * 0.2f , Screen.height * 0.2f) , "Best : " + (Mathf.Round(best *10)/10),Menustyle7);
+				}
+				
+				if (GUI.Button (new Rect (Screen.width * 0.5f - Screen.height * 0.1f , Screen.height * 0.8f , Screen.height * 0.2f , Screen.height * 0.2f) , "Back",Menustyle3)){
+					stats = true;
+					timeModeScores = false;
 				}
 			}
 		
