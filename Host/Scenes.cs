@@ -194,6 +194,7 @@ public static class Scenes
 		s.monsterPref1 = Zombie("Zombie_z1", skin, smoke, firstSmoke);
 		s.monsterPref2 = Zombie("Zombie_m1", skin, smoke, firstSmoke);
 		var boss = Obj("Boss", default, null, "enemy");
+		Add<AudioSource>(boss);
 		Add<Animation>(boss).clips["Take 001"] = 0;
 		var eb = Add<EnemyBoss>(boss);
 		eb.guiSkin = skin;

@@ -400,6 +400,7 @@ public class SurvivalTests
 		Assert.False(eb.dead);
 		boss.SendMessage("Hit", "knife");
 		Assert.True(eb.dead);
+		for (int i = 0; i < 5; i++) boss.SendMessage("Hit", "revolver");
 		Engine.Wait(1f);
 		Assert.True(boss.transform.position.y < 25);
 		Engine.Wait(1.4f);
@@ -409,11 +410,30 @@ public class SurvivalTests
 	}
 
 	[Fact]
+	public void J20_Pause_in_the_boss_fight_stops_the_boss_and_its_drain_until_Continue()
+	{
+		var s = Mission.Start(true, 18, () => { PlayerPrefs.SetInt("kills", 117); PlayerPrefs.SetFloat("curHealth", 100); Mission.Rewarded("bonus117", "bonus118"); });
+		Engine.Wait(12f);
+		var boss = GameObject.Find("Boss(Clone)");
+		Play.Tap("texturePause");
+		Assert.True(s.pause && Play.Shows("Pause"));
+		Vector3 at = boss.transform.position;
+		Engine.Wait(1);
+		Assert.Equal(at, boss.transform.position);
+		boss.transform.position = new Vector3(0, 25, 25);
+		Engine.Wait(0.5f);
+		Assert.Equal(100, Mission.Player.curHealth);
+		Play.Tap("Continue");
+		Assert.True(Mission.Player.curHealth < 100);
+	}
+
+	[Fact]
 	public void J18_Continue_after_the_mission_stores_the_result_and_unlocks_Time_Mode()
 	{
 		var s = Mission.Start();
 		Engine.Wait(12.6f);
 		Mission.Player.headShots = 7;
+		(s.eustoxia, s.sfairesRixtikan) = (3, 4);
 		s.kills = 118;
 		Engine.Wait(0.3f);
 		Assert.True(Play.Shows("Congratulations!") && Play.Shows("Mission Complete.") && Play.Shows("Next mission unlocked"));
@@ -422,6 +442,7 @@ public class SurvivalTests
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Equal(118, PlayerPrefs.GetInt("theEndBESTKILLS"));
 		Assert.Equal(7, PlayerPrefs.GetInt("theEndBESTHEADSHOTS"));
+		Assert.Equal(75, PlayerPrefs.GetFloat("theEndBESTEUSTOXIA"));
 		Assert.Equal(1, PlayerPrefs.GetInt("theEndTimes"));
 		Assert.Equal(0, PlayerPrefs.GetInt("BESTKILLS"));
 		Assert.Equal("OFF", PlayerPrefs.GetString("LOAD"));

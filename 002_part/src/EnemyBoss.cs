@@ -291,8 +291,6 @@ public class EnemyBoss : MonoBehaviour {
 				StartCoroutine(anime() );
 			}
 			else{
-				// Any hit after the total passes 250 starts death again, since dead is not checked
-				// here.
 				StartCoroutine(death());
 			}
 		}
@@ -402,6 +400,8 @@ public class EnemyBoss : MonoBehaviour {
 	
 
 	IEnumerator death(){
+		// Hits go on after the total passes 250, so only the first death() runs.
+		if(dead) yield break;
 		dead = true;
 		fall = true;
 		yield return new WaitForSeconds(2.3f);
@@ -418,7 +418,7 @@ public class EnemyBoss : MonoBehaviour {
 			acDeath.audio.Play();
 		}
 		
-		// Kill is counted 2.3 s after death starts, so a second death coroutine counts it again.
+		// Kill is counted 2.3 s after death starts.
 		go.kills += 1;
 		if(animation.IsPlaying("Take 001")){
 			animation.Stop("Take 001");

@@ -737,7 +737,8 @@ if (endeikseis == true) {
 				{	
     						 AudioSource unable = zombie.GetComponent<AudioSource>();
     						 unable.enabled = false;
-    							Enemy unable2 = zombie.GetComponent<Enemy>();
+    							Behaviour unable2 = zombie.GetComponent<Enemy>();
+    							if (unable2 == null) unable2 = zombie.GetComponent<EnemyBoss>();
     							unable2.enabled = false;
     					}
     			// The play position is kept in the single field time. With several sounds playing,
@@ -812,7 +813,8 @@ if (endeikseis == true) {
 				{	
     						 AudioSource unable = zombie.GetComponent<AudioSource>();
     						 unable.enabled = true;
-    							Enemy unable2 = zombie.GetComponent<Enemy>();
+    							Behaviour unable2 = zombie.GetComponent<Enemy>();
+    							if (unable2 == null) unable2 = zombie.GetComponent<EnemyBoss>();
     							unable2.enabled = true;
     					}
 					pauseSound.audio.Stop();
@@ -875,6 +877,8 @@ if (endeikseis == true) {
 				// The mission result is copied into separate theEnd* keys and the regular best-run
 				// keys are reset. LOAD is set to OFF so the next start is a new game.
 				PlayerPrefs.SetInt("theEndTimes", theEndTimes);
+				// Worked out here as the pause menu does, since no pause may have come since the last hit.
+				player.posostoEustoxias = sfairesRixtikan >= 1 ? Mathf.Min(eustoxia / sfairesRixtikan * 100, 100) : 0;
 		    					PlayerPrefs.SetInt("theEndBESTKILLS", kills); 	PlayerPrefs.SetFloat("theEndBESTEUSTOXIA", player.posostoEustoxias); 
 		    					PlayerPrefs.SetInt("theEndBESTHEADSHOTS", player.headShots);
 								PlayerPrefs.SetInt("theEndBESTWAVES", waveSpawn);		PlayerPrefs.SetFloat("theEndWAVESTIME", actionXronos);
