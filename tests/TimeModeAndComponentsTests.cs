@@ -84,6 +84,8 @@ public class TimeModeAndComponentsTests
 		Assert.True(Vector3.Distance(zombie.transform.position, target.position) <= 3);
 		Engine.Wait(0.8f);
 		Assert.Contains("ApplyDamage -10", Engine.Log);
+		Engine.Wait(1.5f);
+		Assert.True(z.isAttacking && hand.attacking);
 	}
 
 	[Fact]

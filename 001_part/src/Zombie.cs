@@ -121,6 +121,9 @@ public class Zombie : MonoBehaviour
     public IEnumerator waitFunction()
     {
         yield return new WaitForSeconds(timeToAttack);
-        BroadcastMessage("StopAttacking");
+        // A new wait starts on every attacking frame, so the attack ends only once the zombie
+        // has stopped attacking.
+        if (!isAttacking)
+            BroadcastMessage("StopAttacking");
     }
 }
