@@ -237,6 +237,9 @@ public class MenuTests
 		Assert.True(Play.Shows("Play"));
 		Assert.False(Engine.Quitted);
 		Engine.Key(KeyCode.Escape);
+		Engine.Key(KeyCode.Escape);
+		Assert.True(Play.Shows("Play") && !Play.Shows("Dont Be Afraid"));
+		Engine.Key(KeyCode.Escape);
 		Play.Tap("Run");
 		Assert.True(Engine.Quitted);
 		Assert.Equal("NOTSEEN", PlayerPrefs.GetString("INTRO"));

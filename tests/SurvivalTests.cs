@@ -52,7 +52,7 @@ public class SurvivalTests
 		Vector3 e = Camera.main.transform.eulerAngles;
 		Assert.Equal(30, e.y, 1);
 		Assert.Equal(340, e.x, 1);
-		Assert.True(Play.Shows("0.25"));
+		Assert.True(Play.Shows("0.25") && Play.Shows("True"));
 		Assert.False(Play.Shows("crossRed"));
 		Engine.Look(0, 80);
 		Engine.Frame();
@@ -615,7 +615,7 @@ public class SurvivalTests
 		var part = GameObject.Find("Cylinder016").transform;
 		part.SendMessage("Hit", "daggers");
 		Engine.Wait(1f);
-		Assert.True(part.position.z > 5.5f);
+		Assert.True(part.position.z > 5.5f && part.position.z < 6.5f && part.position.x > -4.5f);
 	}
 
 	[Fact]

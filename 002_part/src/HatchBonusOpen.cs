@@ -65,9 +65,8 @@ public class HatchBonusOpen : MonoBehaviour {
 		
 		
 		
-		// door1 needs only "daggers", whatever the object name, so every dagger-hit part gets
-		// door1 movement.
-		if(meros == "daggers"){
+		// The trapDoor slides with door1, each named cylinder with its own door below.
+		if(meros == "daggers" && transform.gameObject.transform.name=="trapDoor"){
 				
 			door1 = true;
 			Debug.Log("Hit");

@@ -142,12 +142,13 @@ public class Menu : MonoBehaviour {
 		
 
 		// Escape opens the quit dialog only from the main buttons screen. From any other screen it
-		// clears quit instead.
+		// clears quit instead, and on the quit dialog it goes back to the main buttons as Stay does.
 		if(Input.GetKeyDown(KeyCode.Escape)){
 			if(buttons){
 				quit = true;
 			}
 			else{
+				if(quit) buttons = true;
 				quit = false;
 			}
 		}

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 /// <summary>
 /// Runs one survival mission: wave spawning, weapon selection and firing, kill-milestone rewards,
@@ -92,7 +93,7 @@ public class Survival : MonoBehaviour
 	public bool pause				= false;
 	bool mute;
 	
-	float time; bool canPlay;
+	Dictionary<GameObject, float> times = new Dictionary<GameObject, float>(); bool canPlay;
 	bool popUp;
 	
 	bool bonus75timesLunch;
@@ -263,7 +264,7 @@ public class Survival : MonoBehaviour
 	// This sets bossWave and clears lastWave, so the next Spawn run spawns the boss rather than
 	// the final wave.
 	inventory.displayAssaultRifle = true; bulletsAssaultRifle += 150;
-	inventory.displayRevolver = true; bulletsRevolver = 12;
+	inventory.displayRevolver = true; bulletsRevolver += 12;
 	inventory.displayGrenade = true; bulletsGrenade += 6;
 	bossWave = true; lastWave = false; 
 	bonus = true; whatBonus = "Ammo ++";
@@ -404,7 +405,7 @@ public class Survival : MonoBehaviour
 			bonus70 = true;
 	}	
 	if (kills >= 80 && bonus80 == false) { 
-	inventory.displayShotgun = true;	bulletsShotgun = 12;
+	inventory.displayShotgun = true;	bulletsShotgun += 12;
 		 bonus = true; whatBonus = "Shotgun Ammo +12";	
 		bonus80 = true;
 	}	
@@ -741,9 +742,8 @@ if (endeikseis == true) {
     							if (unable2 == null) unable2 = zombie.GetComponent<EnemyBoss>();
     							unable2.enabled = false;
     					}
-    			// The play position is kept in the single field time. With several sounds playing,
-    			// only the last one's position survives, and on Continue every sound resumes from
-    			// it.
+    			// Each playing sound's position is kept in times, and on Continue it resumes from
+    			// there.
     			foreach(GameObject hx in hxoi) {
     				if (!hx.audio.isPlaying) {
     				Debug.Log(hx);
@@ -751,7 +751,7 @@ if (endeikseis == true) {
     				audiosourse.enabled = false;
     							}
     	if (hx.audio.isPlaying) {
-    					time = hx.audio.time;
+    					times[hx] = hx.audio.time;
     				hx.audio.Stop();
     				}
     				pauseSound.audio.Play();
@@ -801,7 +801,7 @@ if (endeikseis == true) {
     					audiosourse = hx.GetComponent<AudioSource>();
     					if (!hx.audio.isPlaying && audiosourse.enabled) {
     						hx.audio.Play();
-    				hx.audio.time = time;
+    				hx.audio.time = times[hx];
     					}
     				if (audiosourse.enabled == false) {
     				audiosourse.enabled = true;}

@@ -4,6 +4,8 @@ public class giro : MonoBehaviour
 {
     void Start()
     {
+        // Phones may start with the gyroscope off; its attitude reads identity until it is enabled.
+        Input.gyro.enabled = true;
         }
     void Update()
     {

@@ -49,6 +49,7 @@ namespace UnityEngine
 			Physics.Clear();
 			now = 0; frame = 0; fixedDue = 0; Quitted = false; pendingLevel = null; mouseDown = released = false;
 			AudioListener.volume = 1;
+			Input.gyro.enabled = false;
 			PlayerPrefs.Open(prefsPath ?? Environment.GetEnvironmentVariable("PLAYERPREFS_PATH") ?? "playerprefs.txt");
 			LoadNow(int.TryParse(scene, out int i) ? scenes[i].name : scene);
 		}

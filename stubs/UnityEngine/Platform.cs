@@ -23,9 +23,11 @@ namespace UnityEngine
 		public static void LogError(object message) => Engine.Log.Add("Error: " + message);
 	}
 
+	/// <summary>The phone's gyroscope: off when the game starts, and it reads identity until enabled.</summary>
 	public class Gyroscope
 	{
-		public Quaternion attitude = Quaternion.identity;
+		Quaternion turned = Quaternion.identity;
+		public Quaternion attitude { get => enabled ? turned : Quaternion.identity; set => turned = value; }
 		public bool enabled;
 	}
 
