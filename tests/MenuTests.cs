@@ -5,7 +5,7 @@ using Xunit;
 public class MenuTests
 {
 	[Fact]
-	public void J1_Launch_sets_the_intro_unseen_and_loads_the_menu_after_a_tenth_of_a_second()
+	public void Launch_sets_the_intro_unseen_and_loads_the_menu_after_a_tenth_of_a_second()
 	{
 		Play.Start("0");
 		PlayerPrefs.SetString("INTRO", "SEEN");
@@ -17,7 +17,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J2_Intro_blinks_until_a_tap_then_warns_and_shows_the_menu()
+	public void Intro_blinks_until_a_tap_then_warns_and_shows_the_menu()
 	{
 		Play.Start("0");
 		Engine.Wait(2.1f);
@@ -45,7 +45,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J3_Survival_starts_a_new_run_and_loads_after_the_tips_or_at_once_with_OK()
+	public void Survival_starts_a_new_run_and_loads_after_the_tips_or_at_once_with_OK()
 	{
 		Play.Menu();
 		PlayerPrefs.SetInt("BESTKILLS", 9);
@@ -71,7 +71,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J3_Load_acts_only_with_a_save_and_Time_Mode_is_inert_while_locked()
+	public void Load_acts_only_with_a_save_and_Time_Mode_is_inert_while_locked()
 	{
 		Play.Menu();
 		Play.Tap("Play");
@@ -93,7 +93,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J3_Time_Mode_once_unlocked_loads_the_room_after_its_loading_screen()
+	public void Time_Mode_once_unlocked_loads_the_room_after_its_loading_screen()
 	{
 		Play.Menu();
 		PlayerPrefs.SetString("TIMEMODE", "UNLOCKED");
@@ -106,7 +106,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J4_Stats_show_the_current_state_and_The_End_Scores_only_after_a_finished_mission()
+	public void Stats_show_the_current_state_and_The_End_Scores_only_after_a_finished_mission()
 	{
 		Play.Start("Menu");
 		PlayerPrefs.SetString("INTRO", "SEEN");
@@ -144,7 +144,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J4_Times_show_whole_minutes_seconds_and_tenths()
+	public void Times_show_whole_minutes_seconds_and_tenths()
 	{
 		Stats(1, 150, 59.75f);
 		Play.Tap("Survival Current State");
@@ -155,7 +155,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J4_The_End_Scores_show_one_row_per_finished_mission()
+	public void The_End_Scores_show_one_row_per_finished_mission()
 	{
 		Stats(2, 0, 0);
 		Play.Tap("The End Scores");
@@ -175,7 +175,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J4_Time_Mode_Scores_show_the_best_time_once_a_run_has_stored_one()
+	public void Time_Mode_Scores_show_the_best_time_once_a_run_has_stored_one()
 	{
 		Play.Menu();
 		Assert.Null(TimeModeBest());
@@ -195,7 +195,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J5_Options_mute_and_unmute_store_the_volume_and_move_the_tick()
+	public void Options_mute_and_unmute_store_the_volume_and_move_the_tick()
 	{
 		Play.Menu();
 		Play.Tap("Options");
@@ -213,7 +213,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J6_Achievements_ask_to_finish_Survival_first_and_vanish_after_a_finished_mission()
+	public void Achievements_ask_to_finish_Survival_first_and_vanish_after_a_finished_mission()
 	{
 		Play.Menu();
 		Play.Tap("Achievements");
@@ -227,7 +227,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J7_Escape_asks_to_quit_Stay_goes_back_and_Run_quits()
+	public void Escape_asks_to_quit_Stay_goes_back_and_Run_quits()
 	{
 		Play.Menu();
 		PlayerPrefs.SetInt("actionTimes", 5);
@@ -247,7 +247,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J8_Drops_splash_on_the_Cube_with_a_drip_sound_and_the_menu_camera_turns()
+	public void Drops_splash_on_the_Cube_with_a_drip_sound_and_the_menu_camera_turns()
 	{
 		Play.Start("Menu");
 		Engine.Frame();

@@ -5,7 +5,7 @@ using Xunit;
 public class SurvivalTests
 {
 	[Fact]
-	public void J9_Mission_starts_with_sirens_the_HUD_after_12_5_s_hints_the_typed_line_and_the_helicopter()
+	public void Mission_starts_with_sirens_the_HUD_after_12_5_s_hints_the_typed_line_and_the_helicopter()
 	{
 		Mission.Start();
 		Engine.Wait(3.1f);
@@ -29,7 +29,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J9_A_resumed_run_starts_after_4_5_s_without_helicopter_or_first_run_hints()
+	public void A_resumed_run_starts_after_4_5_s_without_helicopter_or_first_run_hints()
 	{
 		Mission.Start(true, 2, () => PlayerPrefs.SetInt("actionTimesLoaded", 1));
 		Assert.Null(GameObject.Find("helicopter"));
@@ -42,7 +42,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J10_The_camera_follows_the_gyro_and_the_crosshair_reddens_on_a_target_for_firearms_only()
+	public void The_camera_follows_the_gyro_and_the_crosshair_reddens_on_a_target_for_firearms_only()
 	{
 		Mission.Start();
 		Engine.Wait(12.6f);
@@ -64,7 +64,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J11_Waves_come_after_18_s_and_advance_once_the_field_is_clear_with_an_autosave()
+	public void Waves_come_after_18_s_and_advance_once_the_field_is_clear_with_an_autosave()
 	{
 		var s = Mission.Start();
 		Engine.Wait(17.8f);
@@ -92,7 +92,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J11_A_wave_waits_for_the_last_zombie_and_the_wave_sizes_follow_the_wave_number()
+	public void A_wave_waits_for_the_last_zombie_and_the_wave_sizes_follow_the_wave_number()
 	{
 		var s = Mission.Start(true, 2, () => Mission.Rewarded());
 		Engine.Wait(6.6f);
@@ -119,7 +119,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J11_The_final_wave_follows_99_kills()
+	public void The_final_wave_follows_99_kills()
 	{
 		var s = Mission.Start(true, 3, () => { PlayerPrefs.SetInt("kills", 98); Mission.Rewarded("bonus100"); });
 		Engine.Wait(6.6f);
@@ -135,7 +135,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J12_The_weapon_bar_sets_the_weapon_and_an_empty_weapon_falls_back_to_the_hand()
+	public void The_weapon_bar_sets_the_weapon_and_an_empty_weapon_falls_back_to_the_hand()
 	{
 		var s = Mission.Start();
 		Engine.Wait(12.6f);
@@ -161,7 +161,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J12_The_fire_button_locks_for_0_8_s_and_automatic_weapons_fire_while_held()
+	public void The_fire_button_locks_for_0_8_s_and_automatic_weapons_fire_while_held()
 	{
 		var s = Mission.Start();
 		Engine.Wait(12.6f);
@@ -186,7 +186,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J13_Shots_fly_count_for_accuracy_and_a_head_hit_kills_with_an_impact()
+	public void Shots_fly_count_for_accuracy_and_a_head_hit_kills_with_an_impact()
 	{
 		var s = Mission.Start();
 		Engine.Wait(12.6f);
@@ -213,7 +213,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J13_Melee_hits_send_their_kind()
+	public void Melee_hits_send_their_kind()
 	{
 		var s = Mission.Start();
 		Engine.Wait(12.6f);
@@ -229,7 +229,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J14_A_zombie_rises_from_smoke_walks_in_drains_the_player_and_dies_with_a_roar()
+	public void A_zombie_rises_from_smoke_walks_in_drains_the_player_and_dies_with_a_roar()
 	{
 		var s = Mission.Start();
 		Engine.Wait(12.6f);
@@ -268,7 +268,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J14_Zombie_points_by_kind_and_name()
+	public void Zombie_points_by_kind_and_name()
 	{
 		var s = Mission.Start();
 		Engine.Wait(12.6f);
@@ -304,7 +304,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J15_A_grenade_bursts_on_the_ground_and_hits_every_enemy_within_50()
+	public void A_grenade_bursts_on_the_ground_and_hits_every_enemy_within_50()
 	{
 		var s = Mission.Start();
 		Engine.Wait(12.6f);
@@ -329,7 +329,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J16_Kill_rewards_come_at_their_counts_and_118_ends_the_mission()
+	public void Kill_rewards_come_at_their_counts_and_118_ends_the_mission()
 	{
 		var s = Mission.Start();
 		Engine.Wait(12.6f);
@@ -358,7 +358,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J16_A_kill_count_that_steps_past_25_or_40_still_earns_the_reward()
+	public void A_kill_count_that_steps_past_25_or_40_still_earns_the_reward()
 	{
 		var s = Mission.Start();
 		Engine.Wait(12.6f);
@@ -375,7 +375,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J17_The_boss_comes_at_117_kills_homes_on_Player2_drains_the_player_and_its_death_ends_the_mission()
+	public void The_boss_comes_at_117_kills_homes_on_Player2_drains_the_player_and_its_death_ends_the_mission()
 	{
 		var s = Mission.Start(true, 19, () => { PlayerPrefs.SetInt("kills", 117); PlayerPrefs.SetFloat("curHealth", 100); Mission.Rewarded("bonus117", "bonus118"); });
 		Engine.Wait(5.1f);
@@ -410,7 +410,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J20_Pause_in_the_boss_fight_stops_the_boss_and_its_drain_until_Continue()
+	public void Pause_in_the_boss_fight_stops_the_boss_and_its_drain_until_Continue()
 	{
 		var s = Mission.Start(true, 18, () => { PlayerPrefs.SetInt("kills", 117); PlayerPrefs.SetFloat("curHealth", 100); Mission.Rewarded("bonus117", "bonus118"); });
 		Engine.Wait(12f);
@@ -428,7 +428,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J18_Continue_after_the_mission_stores_the_result_and_unlocks_Time_Mode()
+	public void Continue_after_the_mission_stores_the_result_and_unlocks_Time_Mode()
 	{
 		var s = Mission.Start();
 		Engine.Wait(12.6f);
@@ -450,7 +450,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J19_The_health_bar_the_heartbeat_and_death_with_its_stats_and_both_buttons()
+	public void The_health_bar_the_heartbeat_and_death_with_its_stats_and_both_buttons()
 	{
 		var s = Mission.Start();
 		Engine.Wait(12.6f);
@@ -490,7 +490,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J19_The_time_of_death_shows_whole_seconds_and_the_tenth_below()
+	public void The_time_of_death_shows_whole_seconds_and_the_tenth_below()
 	{
 		var s = Mission.Start();
 		Engine.Wait(12.6f);
@@ -503,7 +503,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J20_Pause_stops_enemies_and_sounds_and_offers_volume_continue_restart_and_save()
+	public void Pause_stops_enemies_and_sounds_and_offers_volume_continue_restart_and_save()
 	{
 		var s = Mission.Start();
 		Engine.Wait(18.5f);
@@ -538,7 +538,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J21_A_Load_run_restores_the_saved_run_with_its_weapon_unlocks()
+	public void A_Load_run_restores_the_saved_run_with_its_weapon_unlocks()
 	{
 		var s = Mission.Start();
 		Engine.Wait(12.6f);
@@ -574,7 +574,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J22_The_radar_shows_contact_within_300_and_blinks_danger_within_95()
+	public void The_radar_shows_contact_within_300_and_blinks_danger_within_95()
 	{
 		var s = Mission.Start();
 		Engine.Wait(12.6f);
@@ -593,7 +593,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J23_A_dagger_on_the_hatch_slides_it_away_and_the_trapDoor_grants_the_rifle()
+	public void A_dagger_on_the_hatch_slides_it_away_and_the_trapDoor_grants_the_rifle()
 	{
 		var s = Mission.Start();
 		Engine.Wait(12.6f);
@@ -619,7 +619,7 @@ public class SurvivalTests
 	}
 
 	[Fact]
-	public void J24_A_muzzle_flash_lives_0_01_to_0_04_s()
+	public void A_muzzle_flash_lives_0_01_to_0_04_s()
 	{
 		Mission.Start();
 		Engine.Wait(12.6f);

@@ -17,7 +17,7 @@ public class TimeModeAndComponentsTests
 	}
 
 	[Fact]
-	public void J25_Time_Mode_unlocked_by_a_finished_mission_ten_notebooks_fall_to_torpedoes_and_the_best_time_stays()
+	public void Time_Mode_unlocked_by_a_finished_mission_ten_notebooks_fall_to_torpedoes_and_the_best_time_stays()
 	{
 		var s = Mission.Start();
 		Engine.Wait(12.6f);
@@ -65,7 +65,7 @@ public class TimeModeAndComponentsTests
 	}
 
 	[Fact]
-	public void J26_The_zombie_chases_the_Player_stops_attacks_and_its_hand_deals_damage_while_attacking()
+	public void The_zombie_chases_the_Player_stops_attacks_and_its_hand_deals_damage_while_attacking()
 	{
 		Play.Start("Components");
 		Engine.Frame();
@@ -89,7 +89,7 @@ public class TimeModeAndComponentsTests
 	}
 
 	[Fact]
-	public void J26_A_hand_that_is_not_attacking_deals_no_damage()
+	public void A_hand_that_is_not_attacking_deals_no_damage()
 	{
 		Play.Start("Components");
 		GameObject.Find("Zombie").GetComponent<Zombie>().enabled = false;
@@ -99,7 +99,7 @@ public class TimeModeAndComponentsTests
 	}
 
 	[Fact]
-	public void J27_TimedObjectDestructor_removes_its_object_after_timeOut_and_keeps_a_detached_child()
+	public void TimedObjectDestructor_removes_its_object_after_timeOut_and_keeps_a_detached_child()
 	{
 		Play.Start("Components");
 		Engine.Wait(2.9f);
@@ -115,7 +115,7 @@ public class TimeModeAndComponentsTests
 	}
 
 	[Fact]
-	public void J28_RaycastDemo_logs_which_target_the_centre_ray_hits()
+	public void RaycastDemo_logs_which_target_the_centre_ray_hits()
 	{
 		Play.Start("Components");
 		Engine.Look(0, 0);
