@@ -45,16 +45,14 @@ public class Zombie : MonoBehaviour
 
     public void Start()
     {
-        bool flag1 = true;
-
         // Start requires an object tagged "Player" in the scene.
         target = GameObject.FindWithTag("Player").transform;
 
-        NavComponent = (NavMeshAgent)thisObject.transform.GetComponent(typeof(NavMeshAgent));
+        NavComponent = thisObject.GetComponent<NavMeshAgent>();
 
         // Random.Range with ints excludes the maximum, so a minimum of 3 and a maximum of 6 give a
         // speed of 3, 4 or 5.
-        if (isRunner == flag1)
+        if (isRunner)
         {
             curSpeed = Random.Range(minSpeedRun, maxSpeedRun);
             moveAnimName = runAnimName;
@@ -72,8 +70,6 @@ public class Zombie : MonoBehaviour
 
     public void Update()
     {
-        bool flag1 = true;
-
         float distance = Vector3.Distance(target.position, thisObject.position);
 
         // This is set every frame, so a stopDistance edited at run time takes effect immediately.
@@ -92,7 +88,7 @@ public class Zombie : MonoBehaviour
             isAttacking = false;
         }
 
-        if (isChasing == flag1)
+        if (isChasing)
         {
             NavComponent.SetDestination(target.position);
             NavComponent.Resume();
@@ -108,7 +104,7 @@ public class Zombie : MonoBehaviour
 
         // The attack messages reach every ZombieDamage on this object and its children, which
         // turns contact damage on and off.
-        if (isAttacking == flag1)
+        if (isAttacking)
         {
             BroadcastMessage("IsAttacking");
 

@@ -15,10 +15,8 @@ public class ZombieDamage : MonoBehaviour
 
     public void OnCollisionEnter(Collision col)
     {
-        bool flag1 = true;
-
         // Collisions deal damage only while the attack flag is set.
-        if (attacking == flag1)
+        if (attacking)
             col.gameObject.BroadcastMessage("ApplyDamage", -10, SendMessageOptions.DontRequireReceiver);
     }
 

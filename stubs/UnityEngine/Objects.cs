@@ -124,7 +124,6 @@ namespace UnityEngine
 		public override string name { get => go.name; set => go.name = value; }
 
 		public T GetComponent<T>() where T : class => go.GetComponent<T>();
-		public Component GetComponent(Type type) => go.GetComponent(type);
 		public T[] GetComponents<T>() where T : class => go.GetComponents<T>();
 		public T[] GetComponentsInChildren<T>() where T : class => go.GetComponentsInChildren<T>();
 		public void SendMessage(string methodName) => go.SendMessage(methodName);
