@@ -38,8 +38,8 @@ public class Bullet : MonoBehaviour {
 	
 	private Transform bulletTransform;
 	
-	private Survival go;
-	private GameObject survival;
+	private Survival survival;
+	private GameObject survivalObject;
 	
 	private bool grenade;
 	private bool shotgun;
@@ -81,8 +81,8 @@ public class Bullet : MonoBehaviour {
 		
 	void Start () {
 		
-		survival = GameObject.Find("Camera");
-		go = survival.GetComponent<Survival>();
+		survivalObject = GameObject.Find("Camera");
+		survival = survivalObject.GetComponent<Survival>();
 		
 		
 		
@@ -90,7 +90,7 @@ public class Bullet : MonoBehaviour {
 		
 		// A grenade starts at speedY 11 and loses 0.27 every frame in Update, so it arcs down and
 		// explodes near ground level.
-		if(go.gunType == Survival.GunType.grenade){
+		if(survival.gunType == Survival.GunType.grenade){
 			
 			grenade = true;
 			
@@ -104,16 +104,16 @@ public class Bullet : MonoBehaviour {
 		
 		
 		
-		if(go.gunType == Survival.GunType.handGun){
+		if(survival.gunType == Survival.GunType.handGun){
 		deselaration = 1.0f;
 		speedY=0f;
 			// Only firearm projectiles add to sfairesRixtikan; melee, dagger and grenade do not.
-			go.sfairesRixtikan+=1;
+			survival.sfairesRixtikan+=1;
 			
 		}
 		
 		
-		if(go.gunType == Survival.GunType.hand){
+		if(survival.gunType == Survival.GunType.hand){
 			
 			deselaration = 0.9f;
 			speedY = -3f;
@@ -127,7 +127,7 @@ public class Bullet : MonoBehaviour {
 		}
 		
 		
-		if(go.gunType == Survival.GunType.knife){
+		if(survival.gunType == Survival.GunType.knife){
 			
 			deselaration = 0.9f;
 			speedY = -3f;
@@ -142,36 +142,36 @@ public class Bullet : MonoBehaviour {
 		
 		
 		
-		if(go.gunType == Survival.GunType.AssaultRifle){
+		if(survival.gunType == Survival.GunType.AssaultRifle){
 			
 			deselaration = 1.0f;
 			speedY=0f;
-			go.sfairesRixtikan+=1;
+			survival.sfairesRixtikan+=1;
 			
 			
 			
 		}
 		
-		if(go.gunType == Survival.GunType.AutohandGun){
+		if(survival.gunType == Survival.GunType.AutohandGun){
 			deselaration =1.0f;
 			speedY=0f;
-			go.sfairesRixtikan+=1;
+			survival.sfairesRixtikan+=1;
 			
 			
 			
 		}
 		
-		if(go.gunType == Survival.GunType.revolver){
+		if(survival.gunType == Survival.GunType.revolver){
 			deselaration =1.0f;
 			speedY=0f;
-			go.sfairesRixtikan+=1;
+			survival.sfairesRixtikan+=1;
 			
 			revolver = true;
 			
 			
 		}
 		
-		if(go.gunType == Survival.GunType.daggers){
+		if(survival.gunType == Survival.GunType.daggers){
 			deselaration =0.99f;
 			speedY = -3f;
 			
@@ -181,7 +181,7 @@ public class Bullet : MonoBehaviour {
 		
 		
 		
-		if(go.gunType == Survival.GunType.shotgun){
+		if(survival.gunType == Survival.GunType.shotgun){
 			
 			deselaration = 1.0f;
 			speedY=0f;
@@ -189,7 +189,7 @@ public class Bullet : MonoBehaviour {
 			shotgun = true;
 			
 			
-			go.sfairesRixtikan+=1;
+			survival.sfairesRixtikan+=1;
 			
 			
 			
@@ -197,7 +197,7 @@ public class Bullet : MonoBehaviour {
 		
 		
 		// Firing speed comes from Survival at spawn, after the weapon branches have run.
-		speedZ = go.bulletSpeed;
+		speedZ = survival.bulletSpeed;
 		audio.Play();
 		
 		
@@ -328,18 +328,18 @@ public class Bullet : MonoBehaviour {
 			
 				
 			collision.gameObject.transform.root.SendMessage("Hit","body");
-			go.eustoxia+=1;
+			survival.eustoxia+=1;
 			
 				
 			}
 			if(shotgun==true){
 			collision.gameObject.transform.root.SendMessage("Hit","shotgun");
-			go.eustoxia+=1;
+			survival.eustoxia+=1;
 			}
 			
 			if(revolver==true){
 			collision.gameObject.transform.root.SendMessage("Hit","revolver");	
-			go.eustoxia+=1;
+			survival.eustoxia+=1;
 			}
 			
 			//einai san sunarthsh to opoio phgainei sthn sunarthsh 
@@ -448,7 +448,7 @@ public class Bullet : MonoBehaviour {
 			
 				
 			collision.gameObject.transform.root.SendMessage("Hit","head");
-			go.eustoxia+=1;
+			survival.eustoxia+=1;
 			
 				
 			}

@@ -9,11 +9,11 @@ public class Enemy : MonoBehaviour {
 	public GameObject firstsmokePref;
 	public GameObject geoBody;
 	
-	private GameObject player;
-	private Player kill;
+	private GameObject playerObject;
+	private Player player;
 	
-	private GameObject survival;
-	private Survival go;
+	private GameObject survivalObject;
+	private Survival survival;
 	
 	public float rotationSpeed = 3f;
 	public float walkSpeed = 3f;
@@ -84,16 +84,16 @@ public class Enemy : MonoBehaviour {
 	void Start () {
 	
 	    // Player gameObject
-	    player = GameObject.Find("Player");
+	    playerObject = GameObject.Find("Player");
 	
 	    // Script Player.cs
-	    kill = player.GetComponent<Player>();
+	    player = playerObject.GetComponent<Player>();
 	    
 	    // Survival gameObject
-	    survival = GameObject.Find("Camera");
+	    survivalObject = GameObject.Find("Camera");
 	    
 	    // Script Survival.cs
-	    go = survival.GetComponent<Survival>();
+	    survival = survivalObject.GetComponent<Survival>();
 	    
 	    // Bullethole on enemy
 	    bullets =  0;
@@ -162,8 +162,8 @@ public class Enemy : MonoBehaviour {
 
 	        // Every enemy within range writes these shared flags on each GUI pass, so the radar
 	        // state reflects whichever enemies drew last.
-	        go.radarOk = false;
-            go.radarContact = true;
+	        survival.radarOk = false;
+            survival.radarContact = true;
             
             
             // Correct x to minimap's system
@@ -204,9 +204,9 @@ public class Enemy : MonoBehaviour {
 			// animation; OnGUI can run several times per frame, so damage is sent on each pass.
 			if(!dead && !animation.IsPlaying("z1fallBack") && !animation.IsPlaying("z1standUp") && !animation.IsPlaying("down")){
 				
-				player.SendMessage("AdjustcurHealth");
+				playerObject.SendMessage("AdjustcurHealth");
 				
-				kill.hurting = true;
+				player.hurting = true;
 			
 			    animation.CrossFade("zombie_walk_only");
 			}
@@ -246,10 +246,10 @@ public class Enemy : MonoBehaviour {
 	       		acPain.audio.Play();
 	       		
 	       		// If we hit’ his head turn on our bolean for radar
-		   		go.head = true;
+		   		survival.head = true;
 		   		
 		   		// HS
-		   		kill.headShots++;
+		   		player.headShots++;
 		   		
 		   		// For this type, a headshot adds 3 and so always exceeds the limit of 2 and kills.
 		   		bullets += 3;
@@ -322,7 +322,7 @@ public class Enemy : MonoBehaviour {
 	       		acPain.audio.Play();
 	       		
 	       		// If we hit’ his head turn on our bolean for radar
-	       		go.head = true;
+	       		survival.head = true;
 	       		
 	       		bullets += 3;
 	       		
@@ -359,7 +359,7 @@ public class Enemy : MonoBehaviour {
 	       		acPain.audio.Play();
 	       		
 	       		// If we hit’ his head turn on our bolean for radar
-	       		go.head = true;
+	       		survival.head = true;
 	       		
 	       		
 	       		bullets += 3;
@@ -542,10 +542,10 @@ public class Enemy : MonoBehaviour {
 	       		acPain.audio.Play();
 	       		
 	       		// If we hit’ his head turn on our bolean for radar
-	       		go.head = true;
+	       		survival.head = true;
 	       		
 	       		// HS
-		   		kill.headShots++;
+		   		player.headShots++;
 		   		
 	       		// An m1 headshot adds 7, which leaves a fresh m1 exactly at the limit of 7 and
 	       		// still standing; any further hit kills it.
@@ -584,7 +584,7 @@ public class Enemy : MonoBehaviour {
 	       		acPain.audio.Play();
 	       		
 	       		// If we hit’ his head turn on our bolean for radar
-	       		go.head = true;
+	       		survival.head = true;
 	       		
 	       		// A revolver shot adds 8 and so always exceeds 7, killing an m1 in one shot.
 	       		bullets += 8;
@@ -622,7 +622,7 @@ public class Enemy : MonoBehaviour {
 	       		acPain.audio.Play();
 	       		
 	       		// If we hit’ his head turn on our bolean for radar
-	       		go.head = true;
+	       		survival.head = true;
 	       		
 	       		// A shotgun hit adds 4, so two shotgun hits kill a fresh m1.
 	       		bullets += 4;
@@ -946,7 +946,7 @@ public class Enemy : MonoBehaviour {
 				acRoar.audio.Play();
 			}
 			
-			go.kills++;
+			survival.kills++;
 			
 			if(!animation.IsPlaying("z1fallBack")){
 				animation.CrossFade("z1fallBack");

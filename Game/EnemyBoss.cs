@@ -23,10 +23,10 @@ public class EnemyBoss : MonoBehaviour {
 	public Texture2D blood;
 	public Texture2D blood2;
 	public Texture2D blood3;
-	private GameObject player;
-	private Player kill;
-	private GameObject survival;
-	private Survival go;
+	private GameObject playerObject;
+	private Player player;
+	private GameObject survivalObject;
+	private Survival survival;
 	public int bossHealth;
 	public int bullets;
 	public bool dead;
@@ -48,10 +48,10 @@ public class EnemyBoss : MonoBehaviour {
 	}
 	
 	private void Start () {
-		player = GameObject.Find("Player");
-		kill = player.GetComponent<Player>();
-		survival = GameObject.Find("Camera");
-		go = survival.GetComponent<Survival>();
+		playerObject = GameObject.Find("Player");
+		player = playerObject.GetComponent<Player>();
+		survivalObject = GameObject.Find("Camera");
+		survival = survivalObject.GetComponent<Survival>();
 		bullets = 0;
 		// Start value 250 matches the bullets<=250 death test in Hit, so bullets and bossHealth
 		// always sum to 250.
@@ -184,8 +184,8 @@ public class EnemyBoss : MonoBehaviour {
 		enemyDist = Vector3.Distance(Vector3.zero, enemyTransform.position);
 		
 		if(enemyDist < radarRange){ //katalitiki apostasi tote emfanise
-			go.radarOk = false;
-			go.radarContact = true;
+			survival.radarOk = false;
+			survival.radarContact = true;
 			// Scales world metres into radar pixels: half of radarSize2 covers radarRange. At 1080
 			// px screen height, 121.5 px spans 300 m, so 0.405 px per metre.
 			float meterDistX = radarSize2/2f/radarRange * enemyTransform.position.x;
@@ -206,8 +206,8 @@ public class EnemyBoss : MonoBehaviour {
 			rotationSpeed = 0f;
 			walkSpeed = 0f;
 			if(!dead){
-				player.SendMessage("AdjustcurHealth");
-				kill.hurting = true;
+				playerObject.SendMessage("AdjustcurHealth");
+				player.hurting = true;
 			}
 		}
 		
@@ -281,8 +281,8 @@ public class EnemyBoss : MonoBehaviour {
 			if(!acPain.audio.isPlaying && !acAttack.audio.isPlaying){
 				acPain.audio.Play();
 			}
-			go.head = true;
-			kill.headShots++;
+			survival.head = true;
+			player.headShots++;
 			// Headshots count double and also set the Survival head flag and the player headshot
 			// tally.
 			bullets = bullets + 2;
@@ -419,7 +419,7 @@ public class EnemyBoss : MonoBehaviour {
 		}
 		
 		// Kill is counted 2.3 s after death starts.
-		go.kills += 1;
+		survival.kills += 1;
 		if(animation.IsPlaying("Take 001")){
 			animation.Stop("Take 001");
 		}

@@ -8,10 +8,10 @@ public class HatchBonusOpen : MonoBehaviour {
 	
 	
 	private InventoryGUI inventory;
-	private Survival change;
+	private Survival survival;
 	
 	
-	private GameObject survival;
+	private GameObject survivalObject;
 	
 	
 	
@@ -27,9 +27,9 @@ public class HatchBonusOpen : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		survival = GameObject.Find("Camera");
-		change = survival.GetComponent<Survival>();
-		inventory = survival.GetComponent<InventoryGUI>();
+		survivalObject = GameObject.Find("Camera");
+		survival = survivalObject.GetComponent<Survival>();
+		inventory = survivalObject.GetComponent<InventoryGUI>();
 	}
 	
 	// Update is called once per frame
@@ -101,12 +101,12 @@ public class HatchBonusOpen : MonoBehaviour {
 			
 			// Ammo is added on top of the current counts, so 512 rifle and 256 handgun rounds go
 			// onto whatever is held.
-			change.bulletsAssaultRifle+=512;
-			change.bulletsHandGun+=256;
+			survival.bulletsAssaultRifle+=512;
+			survival.bulletsHandGun+=256;
 			
 			
-			change.bonus = true;
-			change.whatBonus="Assault Rifle + Bonus Ammo";
+			survival.bonus = true;
+			survival.whatBonus="Assault Rifle + Bonus Ammo";
 			
 						
 			

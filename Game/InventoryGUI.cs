@@ -79,8 +79,8 @@ public class InventoryGUI : MonoBehaviour {
 	
 	
 	
-	private Survival change;
-	private GameObject survival;
+	private Survival survival;
+	private GameObject survivalObject;
 	
 	
 	
@@ -106,8 +106,8 @@ public class InventoryGUI : MonoBehaviour {
 	
 	
 	void Start () {
-		survival = GameObject.Find("Camera");
-		change =  survival.GetComponent<Survival>();
+		survivalObject = GameObject.Find("Camera");
+		survival =  survivalObject.GetComponent<Survival>();
 		
 		
 		
@@ -219,8 +219,8 @@ public class InventoryGUI : MonoBehaviour {
 			
 			displayGuns = true;
 			bonus = false;
-			change.instructInventory=true;
-			change.show = true;
+			survival.instructInventory=true;
+			survival.show = true;
 			
 			
 		}
@@ -249,7 +249,7 @@ public class InventoryGUI : MonoBehaviour {
 			
 			selectedGun = "HAND";
 			displayGuns =false;
-			change.show = false;
+			survival.show = false;
 			
 			
 		}
@@ -260,7 +260,7 @@ public class InventoryGUI : MonoBehaviour {
 			
 			selectedGun = "GUN";
 			displayGuns =false;
-			change.show = false;
+			survival.show = false;
 			
 			
 		}
@@ -271,7 +271,7 @@ public class InventoryGUI : MonoBehaviour {
 			
 			selectedGun = "KNIFE";
 			displayGuns =false;
-			change.show = false;
+			survival.show = false;
 			
 			
 		}
@@ -282,7 +282,7 @@ public class InventoryGUI : MonoBehaviour {
 			
 			selectedGun = "GRENADE";
 			displayGuns =false;
-			change.show = false;
+			survival.show = false;
 			
 			
 		}
@@ -293,8 +293,8 @@ public class InventoryGUI : MonoBehaviour {
 			
 			selectedGun = "AUTOGUN";
 			displayGuns =false;
-			change.show = false;
-			change.show = false;
+			survival.show = false;
+			survival.show = false;
 			
 			
 		}
@@ -304,7 +304,7 @@ public class InventoryGUI : MonoBehaviour {
 			
 			selectedGun = "DAGGERS";
 			displayGuns =false;
-			change.show = false;
+			survival.show = false;
 			
 			
 		}
@@ -314,7 +314,7 @@ public class InventoryGUI : MonoBehaviour {
 			
 			selectedGun = "SHOTGUN";
 			displayGuns =false;
-			change.show = false;
+			survival.show = false;
 			
 			
 		}
@@ -326,7 +326,7 @@ public class InventoryGUI : MonoBehaviour {
 			// The assault rifle is reported as "MACHINEGUN", and consumers must match that string.
 			selectedGun = "MACHINEGUN";
 			displayGuns =false;
-			change.show = false;
+			survival.show = false;
 			
 			
 		}
@@ -336,7 +336,7 @@ public class InventoryGUI : MonoBehaviour {
 			
 			selectedGun = "REVOLVER";
 			displayGuns =false;
-			change.show = false;
+			survival.show = false;
 			
 			
 		}
@@ -348,7 +348,7 @@ public class InventoryGUI : MonoBehaviour {
 			
 			
 			displayGuns =false;
-			change.show = false;
+			survival.show = false;
 			
 			
 		}

@@ -15,11 +15,11 @@ public class Player : MonoBehaviour {
 	public Texture2D blood3;
 	public Texture pain; // texture
 	private InventoryGUI inventory;
-	private Survival change;
+	private Survival survival;
 	public GUIStyle exase; //stili pou tha emfanistei to mhnyma me tis gia to telos tou paixnidiou
 	public GUIStyle exase1;
 	public GUIStyle exase2;
-	private GameObject survival;
+	private GameObject survivalObject;
 	private float plin;
 	public float posostoEustoxias;
 	public int headShots;
@@ -55,9 +55,9 @@ public class Player : MonoBehaviour {
 		
 		
 
-		survival = GameObject.Find("Camera");
-		change = survival.GetComponent<Survival>();
-		inventory = survival.GetComponent<InventoryGUI>();
+		survivalObject = GameObject.Find("Camera");
+		survival = survivalObject.GetComponent<Survival>();
+		inventory = survivalObject.GetComponent<InventoryGUI>();
 		
 		life = true;
         
@@ -96,7 +96,7 @@ public class Player : MonoBehaviour {
 			}
 			
 			
-			if(!change.pause & !change.theEnd){
+			if(!survival.pause & !survival.theEnd){
 				GUILayout.BeginArea (new Rect((Screen.width)*0.5f-Screen.height*0.26f, Screen.height*0.02f, Screen.height*0.52f, Screen.height*0.05f));
 				GUILayout.BeginHorizontal();
 				// Ten boxes in windows 50 apart stepping by 5; the first stops the heartbeat above
@@ -197,45 +197,45 @@ public class Player : MonoBehaviour {
 		
 		// Runs every OnGUI call until theEnd is set, re-applying the stop-spawn and music switch
 		// each time.
-		if(!life && !change.theEnd){ // an den einai zwntanos tote...
+		if(!life && !survival.theEnd){ // an den einai zwntanos tote...
 			
-			change.cantShoot = true;
-			change.map = false;
-			change.endeikseis = false;
-			change.dontSpawn = false;
+			survival.cantShoot = true;
+			survival.map = false;
+			survival.endeikseis = false;
+			survival.dontSpawn = false;
 			inventory.enabled=false;
 			
-			if(change.musicBackground.audio.isPlaying){
-				change.musicBackground.audio.Stop();
+			if(survival.musicBackground.audio.isPlaying){
+				survival.musicBackground.audio.Stop();
 			}
-			if(!change.music.audio.isPlaying){
-				change.music.audio.Play();
+			if(!survival.music.audio.isPlaying){
+				survival.music.audio.Play();
 			}
 			
 			
-			if(change.sfairesRixtikan >= 1){
+			if(survival.sfairesRixtikan >= 1){
 				// Accuracy as percent of shots fired, capped at 100; zero shots give 0 to avoid
 				// dividing by zero.
-				posostoEustoxias = ((change.eustoxia/change.sfairesRixtikan)*100); // postotaio eustoxias stis sfaires pou eirikse
+				posostoEustoxias = ((survival.eustoxia/survival.sfairesRixtikan)*100); // postotaio eustoxias stis sfaires pou eirikse
 				if(posostoEustoxias > 100){
 					posostoEustoxias = 100;
 				}
 			}
 			
-			if(change.sfairesRixtikan == 0){
+			if(survival.sfairesRixtikan == 0){
 				posostoEustoxias = 0;
 			}
 
 			GUI.Box(new Rect((Screen.width)*0.5f-Screen.height*0.1f,Screen.height*0.01f,Screen.height*0.2f,Screen.height*0.2f), "You are Undead",exase1);
-			GUI.Box(new Rect((Screen.width)*0.5f-Screen.height*0.1f,Screen.height*0.17f,Screen.height*0.2f,Screen.height*0.2f), "Dead Undeads :"+change.kills,exase);
+			GUI.Box(new Rect((Screen.width)*0.5f-Screen.height*0.1f,Screen.height*0.17f,Screen.height*0.2f,Screen.height*0.2f), "Dead Undeads :"+survival.kills,exase);
 			GUI.Box(new Rect((Screen.width)*0.5f-Screen.height*0.1f,Screen.height*0.32f,Screen.height*0.2f,Screen.height*0.2f), "Headshots :"+headShots,exase);
 			tois100 = Mathf.RoundToInt(posostoEustoxias);
 			GUI.Box(new Rect((Screen.width)*0.5f-Screen.height*0.1f,Screen.height*0.47f,Screen.height*0.2f,Screen.height*0.2f), "Accuracy :"+ tois100 +"%",exase);
 			
-			float minutes = Mathf.Floor(change.actionXronos/60F);
-			float seconds = Mathf.Floor(change.actionXronos%60F);
+			float minutes = Mathf.Floor(survival.actionXronos/60F);
+			float seconds = Mathf.Floor(survival.actionXronos%60F);
 			// Tenths digit of the elapsed time, e.g. 125.37 s gives 2 min 05 and 3.
-			float fraction = Mathf.Floor((change.actionXronos*10F)%10F);
+			float fraction = Mathf.Floor((survival.actionXronos*10F)%10F);
 			printTime = string.Format ("{0:00}min {1:00},{2:00sec}",minutes,seconds,fraction);
 			
 			GUI.Box(new Rect((Screen.width)*0.5f-Screen.height*0.1f,Screen.height*0.62f,Screen.height*0.2f,Screen.height*0.2f), "Time = "+printTime  ,exase);
@@ -255,12 +255,12 @@ public class Player : MonoBehaviour {
 			if(GUI.Button(new Rect((Screen.width)*0.5f + Screen.height*0.30f,Screen.height*0.8f,Screen.height*0.2f,Screen.height*0.2f), "Save & Reload" ,exase2)){
 				// Best stats are overwritten only when this run reached at least the saved best
 				// wave.
-				if(change.waveSpawn >= PlayerPrefs.GetInt("BESTWAVES")){
-					PlayerPrefs.SetInt("BESTKILLS", change.kills);
+				if(survival.waveSpawn >= PlayerPrefs.GetInt("BESTWAVES")){
+					PlayerPrefs.SetInt("BESTKILLS", survival.kills);
 					PlayerPrefs.SetFloat("BESTEUSTOXIA", posostoEustoxias);
 					PlayerPrefs.SetInt("BESTHEADSHOTS", headShots);
-	        		PlayerPrefs.SetInt("BESTWAVES", change.waveSpawn);
-	        		PlayerPrefs.SetFloat("WAVESTIME", change.actionXronos);
+	        		PlayerPrefs.SetInt("BESTWAVES", survival.waveSpawn);
+	        		PlayerPrefs.SetFloat("WAVESTIME", survival.actionXronos);
 				}
 				PlayerPrefs.SetString("LOAD","ON");
 	        	PlayerPrefs.SetInt("LOADBUTTON", 1);
@@ -282,7 +282,7 @@ public class Player : MonoBehaviour {
             curHealth = 0;
             Debug.Log("U R DEAD");
             life = false;
-            change.dontSpawn = false;
+            survival.dontSpawn = false;
             GameObject[] tag = GameObject.FindGameObjectsWithTag("enemy");
 				foreach (GameObject go in tag){
 					Destroy (go.gameObject);

@@ -22,8 +22,8 @@ public class Typewriter : MonoBehaviour
 	
 	
 	
-	private Survival change;
-	private GameObject survival;
+	private Survival survival;
+	private GameObject survivalObject;
 	
 	
 	
@@ -34,11 +34,11 @@ public class Typewriter : MonoBehaviour
 	// Initialize
 	void Start()
 	{
-		survival = GameObject.Find("Camera");
-		change =  survival.GetComponent<Survival>();
+		survivalObject = GameObject.Find("Camera");
+		survival =  survivalObject.GetComponent<Survival>();
 		
 		//world texts
-		if(change.actionTimes<=1){
+		if(survival.actionTimes<=1){
 		
 			
 			word = "Salinas Grandes,Argentina. August 23,2075.";
@@ -48,7 +48,7 @@ public class Typewriter : MonoBehaviour
 				
 		}else
 			
-		if(change.actionTimes==13){
+		if(survival.actionTimes==13){
 		
 			word = "Check out the hatch beneath your feet.";
 		
@@ -56,7 +56,7 @@ public class Typewriter : MonoBehaviour
 			StartCoroutine(Delete());
 				
 		}else
-			if(change.actionTimes==3){
+			if(survival.actionTimes==3){
 		
 			word = "Try to survive!The army is coming...";
 		
@@ -64,7 +64,7 @@ public class Typewriter : MonoBehaviour
 			StartCoroutine(Delete());
 				
 		}else
-				if(change.actionTimes==4){
+				if(survival.actionTimes==4){
 		
 		word = "Use your ammo cleverly.";
 		
@@ -72,7 +72,7 @@ public class Typewriter : MonoBehaviour
 			StartCoroutine(Delete());
 				
 		}else
-				if(change.actionTimes==5){
+				if(survival.actionTimes==5){
 		
 		word = "Save mankind...";
 		
@@ -80,7 +80,7 @@ public class Typewriter : MonoBehaviour
 			StartCoroutine(Delete());
 				
 		}else
-				if(change.actionTimes==6){
+				if(survival.actionTimes==6){
 		
 		word = "Can you find the secret bonus?";
 		
@@ -88,7 +88,7 @@ public class Typewriter : MonoBehaviour
 			StartCoroutine(Delete());
 				
 		}else
-				if(change.actionTimes==7){
+				if(survival.actionTimes==7){
 		
 		word = "If you die,you'll become an undead!";
 		
@@ -96,7 +96,7 @@ public class Typewriter : MonoBehaviour
 			StartCoroutine(Delete());
 				
 		}else
-			if(change.actionTimes==10){
+			if(survival.actionTimes==10){
 		
 		word = "If zombies are near...use the knife!";
 		
