@@ -221,10 +221,9 @@ public class Bullet : MonoBehaviour {
 			// The explosion triggers when the grenade reaches y <= 0.1, even without a collision.
 			if(transform.position.y<=0.1f){
 			
-				Vector3 pika = transform.position;
 			
 			
-			boom= Instantiate(bigBoom,pika,Quaternion.identity) as GameObject;
+			boom= Instantiate(bigBoom,transform.position,Quaternion.identity) as GameObject;
 				
 				
 			Destroy(gameObject);
@@ -358,8 +357,8 @@ public class Bullet : MonoBehaviour {
 			collision.gameObject.transform.root.SendMessage("Hit","daggers");
 			}
 			
-			Vector3 zambia = transform.position;
-			Quaternion voutaki = transform.rotation;
+			Vector3 pos = transform.position;
+			Quaternion rot = transform.rotation;
 			
 			if(grenade==false){
 				
@@ -370,7 +369,7 @@ public class Bullet : MonoBehaviour {
 					if(dagger==true){
 				
 				// The dagger model is parented to the hit part so it moves with it.
-				GameObject stiletaki = Instantiate(newStileto,zambia,voutaki) as GameObject;
+				GameObject stiletaki = Instantiate(newStileto,pos,rot) as GameObject;
 				
 				stiletaki.transform.parent = collision.gameObject.transform;
 				
@@ -379,7 +378,7 @@ public class Bullet : MonoBehaviour {
 				Destroy(gameObject);
 				
 					}
-				GameObject clone = Instantiate(explosPref,zambia,voutaki) as GameObject;
+				GameObject clone = Instantiate(explosPref,pos,rot) as GameObject;
 			
 			
 			
@@ -403,7 +402,7 @@ public class Bullet : MonoBehaviour {
 			}
 			if(grenade==true){
 				
-				boom= Instantiate(bigBoom,zambia,Quaternion.identity) as GameObject;
+				boom= Instantiate(bigBoom,pos,Quaternion.identity) as GameObject;
 				
 				
 			Destroy(gameObject);
@@ -475,8 +474,8 @@ public class Bullet : MonoBehaviour {
 			}
 			
 			
-			Vector3 aitosofos = transform.position;
-			Quaternion vlakas = transform.rotation;
+			Vector3 pos = transform.position;
+			Quaternion rot = transform.rotation;
 			
 			if(grenade==false){
 				
@@ -484,7 +483,7 @@ public class Bullet : MonoBehaviour {
 				
 					if(dagger==true){
 				
-				GameObject stiletaki = Instantiate(newStileto,aitosofos,vlakas) as GameObject;
+				GameObject stiletaki = Instantiate(newStileto,pos,rot) as GameObject;
 				
 				stiletaki.transform.parent = collision.gameObject.transform;
 				
@@ -493,7 +492,7 @@ public class Bullet : MonoBehaviour {
 				
 					}
 				
-				GameObject clone = Instantiate(explosPref,aitosofos,vlakas) as GameObject;
+				GameObject clone = Instantiate(explosPref,pos,rot) as GameObject;
 			
 			
 			if(fireLight!=null){
@@ -514,7 +513,7 @@ public class Bullet : MonoBehaviour {
 			
 			if(grenade==true){
 				
-				boom= Instantiate(bigBoom,aitosofos,Quaternion.identity) as GameObject;
+				boom= Instantiate(bigBoom,pos,Quaternion.identity) as GameObject;
 				
 				
 			Destroy(gameObject);
