@@ -94,10 +94,7 @@ public class InventoryGUI : MonoBehaviour {
 	void FixedUpdate () {
 		
 		float bonusTime = Mathf.Floor(Time.time);  
-		bool currentWeirdNumber = (bonusTime % 2) == 0;
-		
-		
-        bonusShow = currentWeirdNumber;
+        bonusShow = (bonusTime % 2) == 0;
 		
 		
 		
@@ -293,7 +290,6 @@ public class InventoryGUI : MonoBehaviour {
 			
 			selectedGun = "AUTOGUN";
 			displayGuns =false;
-			survival.show = false;
 			survival.show = false;
 			
 			

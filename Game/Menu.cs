@@ -97,15 +97,15 @@ public class Menu : MonoBehaviour {
 		
 		
 		xronos = PlayerPrefs.GetFloat("WAVESTIME");
-		// A missing key reads as 0, so on a fresh install j becomes 1 here. The block below runs
-		// only while j < 2, which means only on the first launch.
-		int j = PlayerPrefs.GetInt ("runTimes");
-		j = j + 1;
-		PlayerPrefs.SetInt ("runTimes",j);
+		// A missing key reads as 0, so on a fresh install runTimes becomes 1 here. The block below
+		// runs only while runTimes < 2, which means only on the first launch.
+		int runTimes = PlayerPrefs.GetInt ("runTimes");
+		runTimes = runTimes + 1;
+		PlayerPrefs.SetInt ("runTimes",runTimes);
 		camera1.SetActive(true);
 		camera2.SetActive(false);
 
-		if(j < 2 ){
+		if(runTimes < 2 ){
 		// First-launch defaults: the intro plays, volume is full, and Time Mode is locked. Later
 		// launches keep whatever is saved.
 		PlayerPrefs.SetString("INTRO","NOTSEEN");
@@ -157,8 +157,7 @@ public class Menu : MonoBehaviour {
 		// The whole seconds since startup decide whether the "Tap Anywhere" hint shows. At 4.3 s
 		// it shows, because 4 is even. At 5.9 s it is hidden. The hint blinks once per second.
 		float seconds = (int)Time.time;
-		bool modulo = seconds %2 == 0;
-		skip = modulo;
+		skip = seconds %2 == 0;
 		// This is set every frame, so a change to myVolume from the Options screen takes effect on
 		// the next frame.
 		AudioListener.volume = myVolume;
@@ -334,7 +333,7 @@ public class Menu : MonoBehaviour {
 				stats = false;
 				// tois100 is read once in Start, so this figure does not change while the menu is
 				// open.
-				int ena = Mathf.RoundToInt (tois100);
+				int accuracyPercent = Mathf.RoundToInt (tois100);
 			
 				GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.1f , Screen.height * 0.005f, Screen.height * 0.2f , Screen.height * 0.2f), "Current State",Menustyle2);
 			
@@ -344,7 +343,7 @@ public class Menu : MonoBehaviour {
 			
 				GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.1f , Screen.height * 0.42f , Screen.height * 0.2f , Screen.height * 0.2f) , "Headshots : " + PlayerPrefs.GetInt("BESTHEADSHOTS").ToString(),Menustyle7);
 			
-				GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.1f , Screen.height * 0.53f , Screen.height * 0.2f , Screen.height * 0.2f) , "Accuracy : " + ena.ToString() + "%" ,Menustyle7);
+				GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.1f , Screen.height * 0.53f , Screen.height * 0.2f , Screen.height * 0.2f) , "Accuracy : " + accuracyPercent.ToString() + "%" ,Menustyle7);
 				
 				// xronos is a number of seconds. For xronos = 125.4: minutes 2.09 shows "02",
 				// seconds 5.4 shows "05", fraction 1254 % 10 = 4 shows "04", which gives "02'
@@ -370,7 +369,7 @@ public class Menu : MonoBehaviour {
 				// Rows appear cumulatively: row n once the count is at least n. Slots that were
 				// never loaded show 0.
 				if (PlayerPrefs.GetInt("theEndTimes") >= 1){
-					int badminton = Mathf.RoundToInt (accuracy1);
+					int accuracyPercent = Mathf.RoundToInt (accuracy1);
 					float minutes1 = Mathf.Floor(roloi1/60.0f);
 					float seconds1 = Mathf.Floor(roloi1%60.0f);
 					float fraction1 = Mathf.Floor((roloi1*10)%10);
@@ -379,14 +378,14 @@ public class Menu : MonoBehaviour {
 					GUI.Box (new Rect (0                    	, Screen.height * 0.2f , Screen.height * 0.1f , Screen.height * 0.1f) , "1.",Menustyle7);
 					GUI.Box (new Rect (Screen.width * 0.2f - Screen.height * 0.05f , Screen.height * 0.2f , Screen.height * 0.1f , Screen.height * 0.1f) , "Headshots:" + head1.ToString(),Menustyle7);
 				
-					GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.05f , Screen.height * 0.2f , Screen.height * 0.1f , Screen.height * 0.1f) , "Acc:" + badminton.ToString() ,Menustyle7);
+					GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.05f , Screen.height * 0.2f , Screen.height * 0.1f , Screen.height * 0.1f) , "Acc:" + accuracyPercent.ToString() ,Menustyle7);
 					
 					
 					GUI.Box (new Rect (Screen.width * 0.82f - Screen.height * 0.05f , Screen.height * 0.2f , Screen.height * 0.1f , Screen.height * 0.1f) , "Time:" + endXronos1,Menustyle7);
 					
 				}
 				if (PlayerPrefs.GetInt("theEndTimes") >= 2){
-					int badminton = Mathf.RoundToInt (accuracy2);
+					int accuracyPercent = Mathf.RoundToInt (accuracy2);
 					float minutes1 = Mathf.Floor(roloi2/60.0f);
 					float seconds1 = Mathf.Floor(roloi2%60.0f);
 					float fraction1 = Mathf.Floor((roloi2*10)%10);
@@ -395,7 +394,7 @@ public class Menu : MonoBehaviour {
 					GUI.Box (new Rect (0                    	, Screen.height * 0.3f , Screen.height * 0.1f , Screen.height * 0.1f) , "2.",Menustyle7);
 					GUI.Box (new Rect (Screen.width * 0.2f - Screen.height * 0.05f , Screen.height * 0.3f , Screen.height * 0.1f , Screen.height * 0.1f) , "Headshots:" + head2.ToString(),Menustyle7);
 				
-					GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.05f , Screen.height * 0.3f , Screen.height * 0.1f , Screen.height * 0.1f) , "Acc:" + badminton.ToString() ,Menustyle7);
+					GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.05f , Screen.height * 0.3f , Screen.height * 0.1f , Screen.height * 0.1f) , "Acc:" + accuracyPercent.ToString() ,Menustyle7);
 				
 					
 					GUI.Box (new Rect (Screen.width * 0.82f - Screen.height * 0.05f , Screen.height * 0.3f , Screen.height * 0.1f , Screen.height * 0.1f) , "Time:" + endXronos2,Menustyle7);
@@ -404,7 +403,7 @@ public class Menu : MonoBehaviour {
 				
 				
 				if (PlayerPrefs.GetInt("theEndTimes") >= 3){
-					int badminton = Mathf.RoundToInt (accuracy3);
+					int accuracyPercent = Mathf.RoundToInt (accuracy3);
 					float minutes1 = Mathf.Floor(roloi3/60.0f);
 					float seconds1 = Mathf.Floor(roloi3%60.0f);
 					float fraction1 = Mathf.Floor((roloi3*10)%10);
@@ -413,13 +412,13 @@ public class Menu : MonoBehaviour {
 					GUI.Box (new Rect (0                    	, Screen.height * 0.4f , Screen.height * 0.1f , Screen.height * 0.1f) , "3.",Menustyle7);
 					GUI.Box (new Rect (Screen.width * 0.2f - Screen.height * 0.05f , Screen.height * 0.4f , Screen.height * 0.1f , Screen.height * 0.1f) , "Headshots:" + head3.ToString(),Menustyle7);
 				
-					GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.05f , Screen.height * 0.4f , Screen.height * 0.1f , Screen.height * 0.1f) , "Acc:" + badminton.ToString() ,Menustyle7);
+					GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.05f , Screen.height * 0.4f , Screen.height * 0.1f , Screen.height * 0.1f) , "Acc:" + accuracyPercent.ToString() ,Menustyle7);
 					
 					
 					GUI.Box (new Rect (Screen.width * 0.82f - Screen.height * 0.05f , Screen.height * 0.4f , Screen.height * 0.1f , Screen.height * 0.1f) , "Time:" + endXronos3,Menustyle7);
 					}
 				if (PlayerPrefs.GetInt("theEndTimes") >= 4){
-					int badminton = Mathf.RoundToInt (accuracy4);
+					int accuracyPercent = Mathf.RoundToInt (accuracy4);
 					float minutes1 = Mathf.Floor(roloi4/60.0f);
 					float seconds1 = Mathf.Floor(roloi4%60.0f);
 					float fraction1 = Mathf.Floor((roloi4*10)%10);
@@ -428,13 +427,13 @@ public class Menu : MonoBehaviour {
 					GUI.Box (new Rect (0                    	, Screen.height * 0.6f , Screen.height * 0.1f , Screen.height * 0.1f) , "4.",Menustyle7);
 					GUI.Box (new Rect (Screen.width * 0.2f - Screen.height * 0.05f , Screen.height * 0.6f , Screen.height * 0.1f , Screen.height * 0.1f) , "Headshots:" + head4.ToString(),Menustyle7);
 				
-					GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.05f , Screen.height * 0.6f , Screen.height * 0.1f , Screen.height * 0.1f) , "Acc:" + badminton.ToString() ,Menustyle7);
+					GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.05f , Screen.height * 0.6f , Screen.height * 0.1f , Screen.height * 0.1f) , "Acc:" + accuracyPercent.ToString() ,Menustyle7);
 					
 					
 					GUI.Box (new Rect (Screen.width * 0.82f - Screen.height * 0.05f , Screen.height * 0.6f , Screen.height * 0.1f , Screen.height * 0.1f) , "Time:" + endXronos4,Menustyle7);
 					}
 				if (PlayerPrefs.GetInt("theEndTimes") >= 5){
-					int badminton = Mathf.RoundToInt (accuracy5);
+					int accuracyPercent = Mathf.RoundToInt (accuracy5);
 					float minutes1 = Mathf.Floor(roloi5/60.0f);
 					float seconds1 = Mathf.Floor(roloi5%60.0f);
 					float fraction1 = Mathf.Floor((roloi5*10)%10);
@@ -443,7 +442,7 @@ public class Menu : MonoBehaviour {
 					GUI.Box (new Rect (0                    	, Screen.height * 0.7f , Screen.height * 0.1f , Screen.height * 0.1f) , "5.",Menustyle7);
 					GUI.Box (new Rect (Screen.width * 0.2f - Screen.height * 0.05f , Screen.height * 0.7f , Screen.height * 0.1f , Screen.height * 0.1f) , "Headshots:" + head5.ToString(),Menustyle7);
 				
-					GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.05f , Screen.height * 0.7f , Screen.height * 0.1f , Screen.height * 0.1f) , "Acc:" + badminton.ToString() ,Menustyle7);
+					GUI.Box (new Rect (Screen.width * 0.5f - Screen.height * 0.05f , Screen.height * 0.7f , Screen.height * 0.1f , Screen.height * 0.1f) , "Acc:" + accuracyPercent.ToString() ,Menustyle7);
 					
 					
 					GUI.Box (new Rect (Screen.width * 0.82f - Screen.height * 0.05f , Screen.height * 0.7f , Screen.height * 0.1f , Screen.height * 0.1f) , "Time:" + endXronos5,Menustyle7);

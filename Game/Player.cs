@@ -42,7 +42,7 @@ public class Player : MonoBehaviour {
 	 		
 			PlayerPrefs.SetFloat("posostoEustoxias", posostoEustoxias);
             headShots = 0;
-            curHealth = 100f;
+            curHealth = maxHealth;
 			PlayerPrefs.SetInt("headShots", headShots);
 			PlayerPrefs.SetFloat("curHealth", curHealth);
 		}
@@ -67,9 +67,8 @@ public class Player : MonoBehaviour {
  
     	// Random integer up to the current time; its parity sets paining, so the hurt overlay
     	// flickers when hurting is on.
-    	int hari = (int)Random.Range(0.7f, Time.time);
-    	bool meros = (hari % 2 == 0);
-    	paining = meros;
+    	int roll = (int)Random.Range(0.7f, Time.time);
+    	paining = (roll % 2 == 0);
  
  		
     }
@@ -283,8 +282,8 @@ public class Player : MonoBehaviour {
             Debug.Log("U R DEAD");
             life = false;
             survival.dontSpawn = false;
-            GameObject[] tag = GameObject.FindGameObjectsWithTag("enemy");
-				foreach (GameObject go in tag){
+            GameObject[] enemies = GameObject.FindGameObjectsWithTag("enemy");
+				foreach (GameObject go in enemies){
 					Destroy (go.gameObject);
 				}
         }

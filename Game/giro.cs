@@ -19,8 +19,7 @@ public class giro : MonoBehaviour
     void OnGUI()
     {
         GUILayout.BeginArea(new Rect(10, 10, Screen.width, Screen.height));
-        Vector3 tempAcc=Input.acceleration;
-        GUILayout.Label(tempAcc.x+"");
+        GUILayout.Label(Input.acceleration.x+"");
         GUILayout.Label("" + Input.gyro.enabled);
         GUILayout.Label("" + Input.compass.rawVector);
 
