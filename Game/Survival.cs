@@ -96,7 +96,7 @@ public class Survival : MonoBehaviour
 	Dictionary<GameObject, float> times = new Dictionary<GameObject, float>(); bool canPlay;
 	bool popUp;
 	
-	bool bonus75timesLunch;
+	bool bonus75timesLaunch;
 	public bool radarOk			= true;
 	public bool instructInventory, instructFirebutton;
 	 
@@ -108,7 +108,7 @@ public class Survival : MonoBehaviour
 	public GameObject autoFireFlash,shotgunFlash, gunFlash, revolverFlash, emptyFlash;
 	private GameObject gunfireFlash, you;
 
-	AudioSource audiosourse;  GameObject[] hxoi;
+	AudioSource audioSource;  GameObject[] hxoi;
 	
 	public GameObject helicopter;
 	
@@ -160,7 +160,7 @@ public class Survival : MonoBehaviour
 			if (PlayerPrefs.GetInt("runTimes") >= 75 && PlayerPrefs.GetInt("runTimes") <= 77) {
 								bulletsAssaultRifle	= 960;
 								inventory.displayAssaultRifle = true;
-								bonus75timesLunch = true;
+								bonus75timesLaunch = true;
 			}
 						
 			actionTimes			= PlayerPrefs.GetInt("actionTimes");
@@ -185,7 +185,7 @@ public class Survival : MonoBehaviour
 		 		if (PlayerPrefs.GetInt("runTimes") >= 75 && PlayerPrefs.GetInt("runTimes") <= 77) {
 								bulletsAssaultRifle	= 960;
 								inventory.displayAssaultRifle = true;
-								bonus75timesLunch = true;
+								bonus75timesLaunch = true;
 			}
 		 						actionTimes				= PlayerPrefs.GetInt("actionTimesLoaded");
 		 						// This adds to the current value rather than replacing it, so
@@ -574,7 +574,7 @@ public class Survival : MonoBehaviour
 			StartCoroutine(PopUp(5.5f));
 		}		
 	
-		if (bonus75timesLunch == true) {
+		if (bonus75timesLaunch == true) {
 			GUI.Label(new Rect(Screen.width *0.5f - (Screen.height * 0.0925f), Screen.height * 0.3f, Screen.height * 0.2f, Screen.height * 0.2f),"Super bonus ... Assault rifle!!", anamoni);
 			StartCoroutine(PopUp(9));
 		}		
@@ -736,19 +736,19 @@ if (endeikseis == true) {
 			       GameObject[] zombies = GameObject.FindGameObjectsWithTag("enemy");
 					foreach(GameObject zombie in zombies) 
 				{	
-    						 AudioSource unable = zombie.GetComponent<AudioSource>();
-    						 unable.enabled = false;
-    							Behaviour unable2 = zombie.GetComponent<Enemy>();
-    							if (unable2 == null) unable2 = zombie.GetComponent<EnemyBoss>();
-    							unable2.enabled = false;
+    						 AudioSource enemyAudio = zombie.GetComponent<AudioSource>();
+    						 enemyAudio.enabled = false;
+    							Behaviour enemyScript = zombie.GetComponent<Enemy>();
+    							if (enemyScript == null) enemyScript = zombie.GetComponent<EnemyBoss>();
+    							enemyScript.enabled = false;
     					}
     			// Each playing sound's position is kept in times, and on Continue it resumes from
     			// there.
     			foreach(GameObject hx in hxoi) {
     				if (!hx.audio.isPlaying) {
     				Debug.Log(hx);
-    				audiosourse = hx.GetComponent<AudioSource>();
-    				audiosourse.enabled = false;
+    				audioSource = hx.GetComponent<AudioSource>();
+    				audioSource.enabled = false;
     							}
     	if (hx.audio.isPlaying) {
     					times[hx] = hx.audio.time;
@@ -798,24 +798,24 @@ if (endeikseis == true) {
     			 { 			
 					cantShoot = false;	map = true;	endeikseis = true;	dontSpawn = true;	inventory.enabled = true;
     				foreach(GameObject hx in hxoi) {
-    					audiosourse = hx.GetComponent<AudioSource>();
-    					if (!hx.audio.isPlaying && audiosourse.enabled) {
+    					audioSource = hx.GetComponent<AudioSource>();
+    					if (!hx.audio.isPlaying && audioSource.enabled) {
     						hx.audio.Play();
     				hx.audio.time = times[hx];
     					}
-    				if (audiosourse.enabled == false) {
-    				audiosourse.enabled = true;}
+    				if (audioSource.enabled == false) {
+    				audioSource.enabled = true;}
     					
     				}
     				
     				GameObject[] zombies = GameObject.FindGameObjectsWithTag("enemy");
 					foreach(GameObject zombie in zombies) 
 				{	
-    						 AudioSource unable = zombie.GetComponent<AudioSource>();
-    						 unable.enabled = true;
-    							Behaviour unable2 = zombie.GetComponent<Enemy>();
-    							if (unable2 == null) unable2 = zombie.GetComponent<EnemyBoss>();
-    							unable2.enabled = true;
+    						 AudioSource enemyAudio = zombie.GetComponent<AudioSource>();
+    						 enemyAudio.enabled = true;
+    							Behaviour enemyScript = zombie.GetComponent<Enemy>();
+    							if (enemyScript == null) enemyScript = zombie.GetComponent<EnemyBoss>();
+    							enemyScript.enabled = true;
     					}
 					pauseSound.audio.Stop();
 					if (musicBackground.audio.isPlaying == false)
@@ -1136,14 +1136,14 @@ if (endeikseis == true) {
 	 /// </summary>
 	 IEnumerator PopUp(float wait) {
 		yield return new WaitForSeconds(wait);
-		if (head == true) { head = false;	} else {	head = false;	}
-		if (bonus == true) { bonus = false;	} else {	bonus = false;	}
-		if (popUp == true) { popUp = false;	} else {	popUp = false;	}
-		if (autosave == true) { autosave = false;	} else {	autosave = false;	}
+		head = false;
+		bonus = false;
+		popUp = false;
+		autosave = false;
 		// The assault-rifle launch message is cleared only after two waits, so it stays up twice
 		// as long as the wait.
 		yield return new WaitForSeconds(wait);
-		if (bonus75timesLunch == true) { bonus75timesLunch = false;	} else {	bonus75timesLunch = false;	}
+		bonus75timesLaunch = false;
 	}
 	
 	 IEnumerator PopUp2(float wait2) {
