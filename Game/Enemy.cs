@@ -103,10 +103,10 @@ public class Enemy : MonoBehaviour {
 	    
 	    StartCoroutine(sound());
 	    
-	    // The body is hidden until FirstAnimatiom() reveals it inside the smoke.
+	    // The body is hidden until FirstAnimation() reveals it inside the smoke.
 	    geoBody.SetActive(false);
 	    
-	    StartCoroutine (FirstAnimatiom());
+	    StartCoroutine (FirstAnimation());
 	}
     
     void Update () {
@@ -195,7 +195,7 @@ public class Enemy : MonoBehaviour {
 		
 		
 		// If zombie is close enough to player then stop pursuit and attack player
-		if(Vector3.Distance(Vector3.zero, enemyTransform.position) <= 14.2f){
+		if(enemyDist <= 14.2f){
 		    
 		    rotationSpeed = 0f;
 		    walkSpeed = 0f;
@@ -825,7 +825,7 @@ public class Enemy : MonoBehaviour {
 	/// Spawn sequence: smoke at once, body shown after 3 s, stand-up after 6 s, walking after 8.6
 	/// s; the enemy stays frozen for that whole time.
 	/// </summary>
-	IEnumerator FirstAnimatiom() {
+	IEnumerator FirstAnimation() {
 	
 	    // Stop enemy
 	    walkSpeed = 0;

@@ -174,7 +174,7 @@ public class EnemyBoss : MonoBehaviour {
 		float PI = 3.1415f;
 		float radarRange = 300f;
 		float radarSize = Screen.height*0.30f;
-		float radarSize2 = Screen.height*0.3f *0.75f ;
+		float radarSize2 = radarSize *0.75f ;
 		float radarCenterX = Screen.width - radarSize/2f;
 		float radarCenterZ = radarSize/2f;
 		float elemSize = Screen.height*0.02f;
@@ -202,7 +202,7 @@ public class EnemyBoss : MonoBehaviour {
 		
 		// Contact range 38.2 from the origin; inside it the boss stops and drains the player each
 		// OnGUI call, which can run several times per frame.
-		if(Vector3.Distance(Vector3.zero, enemyTransform.position)<=38.2f){
+		if(enemyDist<=38.2f){
 			rotationSpeed = 0f;
 			walkSpeed = 0f;
 			if(!dead){
