@@ -184,13 +184,13 @@ public class Enemy : MonoBehaviour {
 
 
             // Calculate point's coordinates according to vector length and angle
-			float surgeonX = Mathf.Cos(angleY) * vectorLength;
+			float pointX = Mathf.Cos(angleY) * vectorLength;
 			// GUI y grows downward, so a positive sine moves the blip lower on screen.
-			float surgeonY = Mathf.Sin(angleY) * vectorLength;
+			float pointY = Mathf.Sin(angleY) * vectorLength;
 
 
             // Radar icon
-		    GUI.Label(new Rect (lineCenterX + surgeonX, lineCenterY + surgeonY, yawWidth, yawWidth), string.Empty, guiSkin.customStyles[3]);
+		    GUI.Label(new Rect (lineCenterX + pointX, lineCenterY + pointY, yawWidth, yawWidth), string.Empty, guiSkin.customStyles[3]);
 		}
 		
 		
